@@ -1,0 +1,44 @@
+/*
+ * Holds one mission's boss dialogue as underscore-separated strings and splits them into line
+ * arrays when read, with firstTalk naming who speaks first.
+ */
+using UnityEngine;
+
+[System.Serializable]
+public class BossTalk
+{
+    public int missionId;
+    public string bossImage;
+    public string bossString; //each string separate by _
+    public string playerString;
+    public string firstTalk; //boss or player
+
+    public string[] bossDialogue
+    {
+        get
+        {
+            // Only an exactly empty string yields null; "Hi_Go" gives {"Hi", "Go"}, split fresh on
+            // each read.
+            if(bossString != string.Empty)
+            {
+                string[] talks = bossString.Split('_');
+                return talks;
+            }
+            return null;
+        }
+    }
+
+    public string[] playerDialogue
+    {
+        get
+        {
+            if (playerString != string.Empty)
+            {
+                string[] talks = playerString.Split('_');
+                return talks;
+            }
+            return null;
+        }
+    }
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelItemGrid_gap : MonoBehaviour
+{
+	public int itemGap;
+}

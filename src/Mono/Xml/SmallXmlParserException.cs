@@ -1,0 +1,30 @@
+/*
+ * Parser error that keeps the line and column where parsing failed and also writes them into the
+ * message text.
+ */
+using System;
+
+namespace Mono.Xml
+{
+	internal class SmallXmlParserException : SystemException {
+		private int line;
+		private int column;
+
+		public SmallXmlParserException (string msg, int line, int column)
+                       : base (String.Format ("{0}. At ({1},{2})", msg, line, column))
+		{
+			this.line = line;
+			this.column = column;
+		}
+		
+		public int Line {
+			get { return line; }
+		}
+
+		public int Column {
+			get { return column; }
+		}
+	}
+
+	
+}

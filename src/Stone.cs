@@ -1,0 +1,11 @@
+/*
+ * Component whose OnExplode handler does nothing.
+ */
+using UnityEngine;
+
+public class Stone : MonoBehaviour
+{
+    void OnExplode()
+    {
+    }
+}
