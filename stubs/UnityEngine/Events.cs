@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Events: a parameterless event that calls its listeners in order.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public abstract class UnityEventBase { }
+
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) { calls.Add(call); }
+        public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
+    }
+}
