@@ -235,6 +235,25 @@ namespace UnityEngine
 			op.m_IsDone = true;
 		}
 
+		// A new start of the player (for tests): every object gone, time and timers back to the start,
+		// PlayerPrefs to be read again from the file.
+		public static void Reset()
+		{
+			foreach (GameObject go in SceneObjects())
+				if (go.transform.m_Parent == null) Object.DestroyImmediate(go);
+			s_Objects.Clear();
+			s_Behaviours.Clear();
+			Coroutines.Clear();
+			Invokes.Clear();
+			s_Destroys.Clear();
+			Exceptions.Clear();
+			s_Loading = null;
+			QuitRequested = false;
+			Application.s_LoadedLevelName = "";
+			Time.Reset();
+			PlayerPrefs.Reload();
+		}
+
 		// The player quits: OnApplicationQuit to every script, and PlayerPrefs written to disk.
 		internal static void Quit()
 		{

@@ -17,6 +17,13 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get { return s_Unscaled; } }
 		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 
+		internal static void Reset()
+		{
+			s_Delta = s_Time = s_Unscaled = s_UnscaledDelta = s_LevelLoadTime = 0f;
+			timeScale = 1f;
+			fixedDeltaTime = 0.02f;
+		}
+
 		internal static void BeginFrame(float step)
 		{
 			frameCount++;
