@@ -11,7 +11,10 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation { }
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundleCreateRequest() { m_IsDone = true; m_Progress = 1f; }
+    }
 
     public class AndroidJavaObject : IDisposable
     {
