@@ -1,0 +1,21 @@
+// Stand-in for NGUI's UIButton: on an OnClick message (the host's click, passed on by UICamera) it runs its onClick delegates.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIWidgetContainer : MonoBehaviour { }
+
+public class UIButtonColor : UIWidgetContainer { }
+
+public class UIButton : UIButtonColor
+{
+	public static UIButton current;
+	public List<EventDelegate> onClick = new List<EventDelegate>();
+
+	protected virtual void OnClick()
+	{
+		if (current != null || !enabled) return;
+		current = this;
+		try { EventDelegate.Execute(onClick); }
+		finally { current = null; }
+	}
+}
