@@ -118,10 +118,12 @@ namespace DG.Tweening
 			return (Tweener)new TransformTweener().Run(t, duration, () =>
 			{
 				Vector3 start = t.rotation.eulerAngles, e = end();
-				Vector3 d = new Vector3(Mathf.DeltaAngle(start.x, e.x), Mathf.DeltaAngle(start.y, e.y), Mathf.DeltaAngle(start.z, e.z));
+				Vector3 d = new Vector3(Delta(start.x, e.x), Delta(start.y, e.y), Delta(start.z, e.z));
 				return f => t.rotation = Quaternion.Euler(start + d * f);
 			});
 		}
+
+		static float Delta(float a, float b) { return Mathf.Repeat(b - a + 180f, 360f) - 180f; }
 
 		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{

@@ -35,7 +35,11 @@ public class EasyJoystick : MonoBehaviour
 	public Vector2 JoystickTouch
 	{
 		get { return joystickTouch; }
-		set { joystickTouch = value.magnitude > zoneRadius ? value.normalized * zoneRadius : value; }
+		set
+		{
+			float m = Mathf.Sqrt(value.x * value.x + value.y * value.y);
+			joystickTouch = m > zoneRadius ? value / (m / zoneRadius) : value;
+		}
 	}
 
 	void Awake() { self = this; }
@@ -56,10 +60,11 @@ public class EasyJoystick : MonoBehaviour
 	{
 		Vector2 last = joystickAxis;
 		joystickAxis = zoneRadius > 0f ? joystickTouch / zoneRadius : Vector2.zero;
-		bool moving = joystickAxis != Vector2.zero;
-		if (moving && last == Vector2.zero && On_JoystickMoveStart != null) On_JoystickMoveStart(Move());
+		bool moving = joystickAxis.x != 0f || joystickAxis.y != 0f;
+		bool wasMoving = last.x != 0f || last.y != 0f;
+		if (moving && !wasMoving && On_JoystickMoveStart != null) On_JoystickMoveStart(Move());
 		if (moving && On_JoystickMove != null) On_JoystickMove(Move());
-		if (!moving && last != Vector2.zero && On_JoystickMoveEnd != null) On_JoystickMoveEnd(Move());
+		if (!moving && wasMoving && On_JoystickMoveEnd != null) On_JoystickMoveEnd(Move());
 	}
 
 	MovingJoystick Move() { return new MovingJoystick { joystickName = gameObject.name, joystickAxis = joystickAxis }; }

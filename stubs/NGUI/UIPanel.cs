@@ -22,7 +22,7 @@ public class SpringPanel : MonoBehaviour
 	// NGUI's spring: each frame the panel moves part of the way to target and its clip offset moves back by as much.
 	void Update()
 	{
-		int ms = Mathf.RoundToInt(Mathf.Min(RealTime.deltaTime, 1f) * 1000f);
+		int ms = (int)System.Math.Round(Mathf.Min(RealTime.deltaTime, 1f) * 1000f);
 		float f = 1f - Mathf.Pow(1f - 0.001f * strength, ms);
 		Vector3 before = transform.localPosition;
 		Vector3 after = Vector3.Lerp(before, target, f);
