@@ -40,7 +40,32 @@ namespace UnityEngine
         public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void SetBool(int id, bool value) { P[id] = value ? 1f : 0f; }
+        // The animation events of the missing clips, set in the prefab: when a bool parameter turns true, the
+        // clip it starts sends each of its events' functions to this object at the event's time.
+        [System.Serializable] public class ClipEvent { public string parameter; public float time; public string function; }
+        public List<ClipEvent> events;
+        readonly List<KeyValuePair<float, string>> due = new List<KeyValuePair<float, string>>();
+
+        public void SetBool(int id, bool value)
+        {
+            if (value && Get(id) == 0f)
+                foreach (ClipEvent e in events)
+                    if (StringToHash(e.parameter) == id) {
+                        if (due.Count == 0) Engine.Ticked += FireEvents;
+                        due.Add(new KeyValuePair<float, string>(Time.time + e.time, e.function));
+                    }
+            P[id] = value ? 1f : 0f;
+        }
+
+        void FireEvents()
+        {
+            foreach (KeyValuePair<float, string> e in due.ToArray())
+                if (this == null || Time.time >= e.Key) {
+                    due.Remove(e);
+                    if (this != null && gameObject.activeInHierarchy) gameObject.SendMessage(e.Value, SendMessageOptions.DontRequireReceiver);
+                }
+            if (due.Count == 0) Engine.Ticked -= FireEvents;
+        }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
         public void SetFloat(int id, float value) { P[id] = value; }
         public float GetFloat(int id) { return Get(id); }

@@ -55,7 +55,8 @@ namespace UnityEngine
 
     public sealed class Font : Object
     {
-        public Material material;
+        // A dynamic font always has its glyph material and texture; the placeholder's are blank.
+        public Material material = new Material { mainTexture = new Texture2D() };
         public void RequestCharactersInTexture(string characters) { }
     }
 
