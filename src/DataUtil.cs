@@ -169,6 +169,7 @@ public class DataUtil
         rDel.Key = key;
         rDel.Mode = CipherMode.CBC;
         rDel.Padding = PaddingMode.PKCS7;
+        rDel.IV = new byte[16]; // the same IV on both sides, so a save reads back on the next start
 
         ICryptoTransform cTransform = rDel.CreateEncryptor();
         var toEncryptArray = Encoding.UTF8.GetBytes(toE);
@@ -187,6 +188,7 @@ public class DataUtil
         rDel.Key = key;
         rDel.Mode = CipherMode.CBC;
         rDel.Padding = PaddingMode.PKCS7;
+        rDel.IV = new byte[16]; // the same IV on both sides, so a save reads back on the next start
 
         ICryptoTransform cTransform = rDel.CreateDecryptor();
         var toEncryptArray = Convert.FromBase64String(toD);
