@@ -6,7 +6,6 @@ using DG.Tweening;
 using ZPStudio;
 using UnityEngine;
 using System.Linq;
-using Assets.Scripts;
 
 public class AnimatorControl : MonoBehaviour
 {

@@ -95,7 +95,7 @@ public class GameCompletePanel : MonoBehaviour {
 		// Clearing a boss level blocks the buy-role popup for this result, and any other level
 		// allows it.
 		if (bossScNameIndex != -1){
-			GameRecordUtil.SetPassWorld (bossScNameIndex);
+			GameRecordUtil.SetPassWorld (bossScNameIndex, true);
 			MissionPanel.self.showEggTimes++;
 
 			TmpRecordMgr.Instance.CanPopBuyRoleUI = false;

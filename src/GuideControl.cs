@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections;
-using GMGSDK.UI;
 using System.Collections.Generic;
 
 public class GuideControl : MonoBehaviour

@@ -1,5 +1,5 @@
 using UnityEngine;
-using LanbeRa;
+using ZPStudio;
 using LitJson;
 
 /// <summary>

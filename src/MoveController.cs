@@ -7,7 +7,6 @@
  * GuideJumpHit supplies the speed instead. Input given while the walking hint is shown can dismiss
  * it and leave the current guide.
  */
-using GMGSDK.UI;
 using UnityEngine;
 using ZPStudio;
 

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using GMGSDK;
 using UnityEngine;
 using UnityEngine.UI;
 using ZPStudio;

@@ -1,6 +1,5 @@
 using System;
 using ZPStudio;
-using GMGSDK;
 using System.Collections.Generic;
 using UnityEngine;
 

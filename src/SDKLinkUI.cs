@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using LanbeRa;
+using ZPStudio;
 using LitJson;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ZPStudio;
 
 /// <summary>
 /// Fills the shop's top item list and bottom gift list from the goods config.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ZPStudio;
-using GMGSDK;
 
 /// <summary>
 /// Item and currency shop; it tracks one purchase at a time through buyID, where -1 means idle.

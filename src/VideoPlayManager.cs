@@ -7,7 +7,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using ZPStudio;
-using ZP.Utils;
 
 
 public class VideoPlayManager {
