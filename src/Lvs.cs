@@ -1,0 +1,5 @@
+// Role levels; level one is an opened role.
+public enum Lvs
+{
+	one = 1
+}
