@@ -1,6 +1,5 @@
 // A purchase's id; its value is the key of its row in the Paycosts table. RoleAdd2_3..RoleAdd_Max are 9..12
-// (DieUpdatePanel charges 9 + level - 2); ShopCreatorGrid and RoleGiftPanel name the role gifts 33 and 34
-// and the all-roles pack 43; LevelUnLock and FirstBulletGift are set only to keep the values distinct.
+// (DieUpdatePanel charges 9 + level - 2); ShopCreatorGrid and RoleGiftPanel name the role gifts 33 and 34.
 public enum ChargeID
 {
 	None,
@@ -17,8 +16,8 @@ public enum ChargeID
 	RoleAdd4_5,
 	RoleAdd_Max,
 	RoleRevive,
-	AllRoleUnlock = 43,
-	LevelUnLock = 14,
+	AllRoleUnlock,
+	LevelUnLock,
 	Role_GTQ,
 	Role_GTQ_TZB,
 	Role_XD_SX,
@@ -34,6 +33,6 @@ public enum ChargeID
 	Pet_Mao,
 	Pet_EMO,
 	SuperGift,
-	FirstBulletGift = 44,
+	FirstBulletGift,
 	BulletGift
 }
