@@ -46,6 +46,12 @@ public class RoleSelectPanel : MonoBehaviour
                 tmpSource.Add(ConfigManager.Instance.GetHeroConfig(item));
             }
         }
+        foreach (HeroData hero in tmpSource)
+        {
+            RoleSelectGrid grid = NGUITools.AddChild(roleTras.gameObject, PrefabObj).GetComponent<RoleSelectGrid>();
+            grid.CreateGridData(hero);
+            Roles.Add(grid);
+        }
         roleTras.GetComponent<UIGrid>().Reposition();
     }
 
