@@ -9,7 +9,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	static int Main()
 	{
@@ -62,7 +62,7 @@ static class Program
 	static string Plain(string name) { return name.EndsWith("(Clone)") ? name.Substring(0, name.Length - 7) : name; }
 
 	// A path from the UI root, each step an active child's name (a copy's "(Clone)" may be left out).
-	static GameObject FindUI(string path)
+	public static GameObject FindUI(string path)
 	{
 		Transform t = UIRootTransform();
 		foreach (string part in path.Split('/')) {
