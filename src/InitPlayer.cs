@@ -15,6 +15,9 @@ public static class InitPlayer
 
     public static void initPlayer()
     {
+        // A change of role lasts until its level ends: the old hero has given RoleID back by now.
+        TmpRecordMgr.Instance.OldRoleId = 0;
+        TmpRecordMgr.Instance.ChangeRoleId = -1;
         PlayerType spawn = Object.FindObjectOfType<PlayerType>();
         Vector3 position = spawn != null ? spawn.transform.position : Vector3.zero;
         GameObject hero = CreateHero(GameRecordUtil.GetInt("RoleID"), position, Quaternion.Euler(0, 90, 0));

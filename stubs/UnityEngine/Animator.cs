@@ -40,20 +40,27 @@ namespace UnityEngine
         public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        // The animation events of the missing clips, set in the prefab: when a bool parameter turns true, the
-        // clip it starts sends each of its events' functions to this object at the event's time.
+        // The animation events of the missing clips, set in the prefab: the entry clip (parameter "") plays when
+        // the animator comes alive, and a bool or trigger parameter turning on plays its clip; a clip sends each
+        // of its events' functions to this object at the event's time.
         [System.Serializable] public class ClipEvent { public string parameter; public float time; public string function; }
         public List<ClipEvent> events;
         readonly List<KeyValuePair<float, string>> due = new List<KeyValuePair<float, string>>();
 
+        internal override void OnAlive() { PlayClip(""); }
+
+        void PlayClip(string parameter)
+        {
+            foreach (ClipEvent e in events)
+                if (e.parameter == parameter || StringToHash(e.parameter).ToString() == parameter) {
+                    if (due.Count == 0) Engine.Ticked += FireEvents;
+                    due.Add(new KeyValuePair<float, string>(Time.time + e.time, e.function));
+                }
+        }
+
         public void SetBool(int id, bool value)
         {
-            if (value && Get(id) == 0f)
-                foreach (ClipEvent e in events)
-                    if (StringToHash(e.parameter) == id) {
-                        if (due.Count == 0) Engine.Ticked += FireEvents;
-                        due.Add(new KeyValuePair<float, string>(Time.time + e.time, e.function));
-                    }
+            if (value && Get(id) == 0f) PlayClip(id.ToString());
             P[id] = value ? 1f : 0f;
         }
 
@@ -73,7 +80,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
         public int GetInteger(int id) { return (int)Get(id); }
         public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public void SetTrigger(int id) { P[id] = 1f; }
+        public void SetTrigger(int id) { PlayClip(id.ToString()); P[id] = 1f; }
         public void ResetTrigger(int id) { P[id] = 0f; }
 
         public void Play(string stateName) { Play(StringToHash(stateName)); }

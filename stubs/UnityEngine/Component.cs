@@ -6,6 +6,10 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject m_GameObject;
+		internal bool m_Alive;
+
+		// A part that is not a script comes alive the first time its object is active in the scene.
+		internal virtual void OnAlive() { }
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }

@@ -120,6 +120,7 @@ namespace UnityEngine
 			foreach (GameObject go in GameObject.Descendants(root))
 				foreach (Component c in go.m_Components.ToArray()) {
 					var mb = c as MonoBehaviour;
+					if (mb == null && !c.m_Alive && !c.m_Destroyed && go.activeInHierarchy) { c.m_Alive = true; c.OnAlive(); }
 					if (mb == null || mb.m_Destroyed || !go.activeInHierarchy) continue;
 					if (!mb.m_Awoken) Awaken(mb);
 					else if (mb.m_Enabled && !mb.m_EnableCalled) CallEnable(mb);
