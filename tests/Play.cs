@@ -29,6 +29,38 @@ static class Play
 		Assert.True(Until(() => UIManager.instance.IsPanelActive("LogoMAIN")), "the logo screen did not come");
 	}
 
+	// A new run into a level as a person starts it: the main menu, the mission panel, the mission's item (a
+	// locked one through the call its item makes once unlocked), the scene load; then the objects the level's
+	// engine scene would hold (the main camera with CameraControl, whose Awake makes the hero, and the
+	// PlayerType marker where the hero stands), and frames until the hero's entrance is over.
+	public static PlayerControl StartLevel(int mission = 1)
+	{
+		Start();
+		Click("LogoMAIN/Start");
+		Assert.True(Until(() => Shown("Role_Panel") && Shown("PublicMenuPanel")), "the main menu did not come");
+		Click("PublicMenuPanel/StartGame");
+		Assert.True(Until(() => Shown("Panel_MISSION_New")), "the mission panel did not come");
+		MissionItem item = MissionItem.missionItem.Select(g => g.GetComponent<MissionItem>()).First(m => m.missionIndex == mission);
+		if (item.isLevellock()) item.SendMessage("OnClick"); else item.startGame(true);
+		string scene = ConfigManager.Instance.GetLevelConfig(mission).scname;
+		Assert.True(Until(() => Application.loadedLevelName == scene), "the level's scene did not load");
+
+		new GameObject("PlayerType").AddComponent<PlayerType>().transform.position = new Vector3(10, 20, 0);
+		var camera = new GameObject("Main Camera");
+		camera.SetActive(false);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		CameraControl control = camera.AddComponent<CameraControl>();
+		control.vignet = camera.AddComponent<ImageEffect>();
+		control.bloom = camera.AddComponent<ImageEffect>();
+		camera.SetActive(true);
+		Assert.True(Until(() => GameState.state == eGameState.running && Shown("game_running")), "the hero's entrance did not end");
+		return PlayerControl.self;
+	}
+
+	// The camera's image effects (vignetting, bloom), which CameraControl turns off.
+	class ImageEffect : MonoBehaviour { }
+
 	// Every static field of the game's classes as a new process has it: taken once, after each class's
 	// static initializers ran and before any game code, and put back at each start (collections refilled).
 	static readonly List<KeyValuePair<FieldInfo, object>> s_Statics = TakeStatics(typeof(UIManager).Assembly);

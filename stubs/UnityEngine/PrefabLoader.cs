@@ -1,5 +1,6 @@
 // Reads the plain JSON form of a prefab: { "name", "active", "tag", "layer", "position", "scale",
-// "components": [ { "type": <class name>, <serialized field>: <value>, ... } ], "children": [ ... ] }.
+// "components": [ { "type": <class name>, <serialized field>: <value>, ... } ], "children": [ ... ] }
+// (the first "type" of a component names its class; a second one sets a serialized field named type).
 // A string for a GameObject, Transform or component field is a path inside the prefab ("." the object,
 // ".." its parent, "A/B" below it) or "res:<path>", a Resources asset. A loaded prefab is an asset: its
 // scripts get no life-cycle calls; only the copies Instantiate makes come alive.
@@ -21,7 +22,7 @@ namespace UnityEngine
 			var fields = new List<KeyValuePair<Component, JsonElement>>();
 			using (JsonDocument doc = JsonDocument.Parse(json)) {
 				GameObject root = Build(doc.RootElement, null, fields);
-				foreach (KeyValuePair<Component, JsonElement> p in fields) SetFields(p.Key, p.Value, p.Key.gameObject);
+				foreach (KeyValuePair<Component, JsonElement> p in fields) SetFields(p.Key, p.Value, p.Key.gameObject, true);
 				return root;
 			}
 		}
@@ -38,7 +39,7 @@ namespace UnityEngine
 			if (e.TryGetProperty("scale", out v)) go.transform.m_LocalScale = (Vector3)Convert(v, typeof(Vector3), go);
 			if (e.TryGetProperty("components", out v))
 				foreach (JsonElement c in v.EnumerateArray()) {
-					Component comp = go.AddComponentNoAwake(FindType(c.GetProperty("type").GetString()));
+					Component comp = go.AddComponentNoAwake(FindType(c.EnumerateObject().First(p => p.Name == "type").Value.GetString()));
 					Serializer.FillDefaults(comp);
 					fields.Add(new KeyValuePair<Component, JsonElement>(comp, c.Clone()));
 				}
@@ -60,10 +61,10 @@ namespace UnityEngine
 			return s_Types[name] = type;
 		}
 
-		static void SetFields(object target, JsonElement e, GameObject go)
+		static void SetFields(object target, JsonElement e, GameObject go, bool component)
 		{
 			foreach (JsonProperty p in e.EnumerateObject()) {
-				if (p.Name == "type") continue;
+				if (p.Name == "type" && component) { component = false; continue; }
 				FieldInfo f = Serializer.Fields(target.GetType()).FirstOrDefault(x => x.Name == p.Name);
 				if (f != null) { f.SetValue(target, Convert(p.Value, f.FieldType, go)); continue; }
 				PropertyInfo prop = target.GetType().GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public);
@@ -102,7 +103,7 @@ namespace UnityEngine
 				foreach (JsonElement x in v.EnumerateArray()) { fs[i].SetValue(result, Convert(x, fs[i].FieldType, go)); i++; }
 			} else {
 				Serializer.FillDefaults(result);
-				SetFields(result, v, go);
+				SetFields(result, v, go, false);
 			}
 			return result;
 		}
