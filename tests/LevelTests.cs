@@ -1,15 +1,225 @@
-// The in-level jobs (B1-B8, B13, B14 of the jobs list), each through the game's own classes as a level joins them.
+// The in-level jobs (B1-B8, B13, B14 of the jobs list), each through the game's own classes as a level joins
+// them. The level's objects come from Resources/LevelObjects.prefab (test data: what a level's engine scene
+// would hold); there is no physics, so the tests make the engine's trigger and collision calls.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LevelTests
 {
+	// One of the level's objects, placed as a scene would place it.
+	static GameObject Spawn(string name, Vector3 position)
+	{
+		Transform t = ((GameObject)Resources.Load("LevelObjects")).transform.Find(name);
+		GameObject go = (GameObject)Object.Instantiate(t.gameObject, position, Quaternion.identity);
+		go.name = name;
+		return go;
+	}
+
+	// Two colliders meet and one is a trigger: the engine sends OnTriggerEnter to both, and OnTriggerStay while they stay.
+	static void Enter(Component a, Component b, string message = "OnTriggerEnter")
+	{
+		a.SendMessage(message, b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+		b.SendMessage(message, a.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+	}
+
+	// The hero touches a solid collider at a point: the engine sends OnCollisionEnter to both.
+	static void Touch(PlayerControl hero, Component other, Vector3 point)
+	{
+		var contact = new[] { new ContactPoint { point = point, normal = Vector3.up } };
+		hero.SendMessage("OnCollisionEnter", new Collision { collider = other.GetComponent<Collider>(), contacts = contact }, SendMessageOptions.DontRequireReceiver);
+		other.SendMessage("OnCollisionEnter", new Collision { collider = hero.GetComponent<Collider>(), contacts = contact }, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// How many active objects carry a T, taking each away.
+	static int TakeAll<T>() where T : Component
+	{
+		int n = 0;
+		for (T c; (c = Object.FindObjectOfType<T>()) != null; n++) Object.DestroyImmediate(c.gameObject);
+		return n;
+	}
+
+	static PlayerStat Stat { get { return TmpRecordMgr.Instance.playerStat; } }
+
 	[Fact]
-	public void LevelStartsWithTheCurrentRolesHero()
+	public void LevelStartsWithTheCurrentRolesHeroRunning()
 	{
 		PlayerControl hero = Play.StartLevel();
-		Assert.Equal("Player", hero.name);
+		Assert.Equal(ConfigManager.Instance.GetHeroPrefab(GameRecordUtil.GetInt("RoleID")), hero.roleSkin.name);
+		Assert.Equal(10f, hero.transform.position.x);
+		Assert.Same(hero.transform, CameraControl.self.Target);
+		Assert.True(InitPlayer.touch.activeInHierarchy);
+		Assert.Equal(hero.UIHP, PlayPanel.self.bloods.Count(b => b.activeSelf));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void HeroWalksJumpsAndIsThrownByABouncePad()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Touch(hero, Spawn("Ground", hero.transform.position).transform, hero.transform.position);
+		Vector3 start = hero.transform.position;
+		EasyJoystick.self.JoystickTouch = new Vector2(50, 0);
+		Play.Wait(0.5f);
+		EasyJoystick.self.JoystickTouch = Vector2.zero;
+		Assert.True(hero.transform.position.x > start.x + 5);
+
+		float y = hero.transform.position.y;
+		Play.Click("game_running/Jump");
+		Play.Wait(0.25f);
+		Assert.True(hero.transform.position.y > y + 5);
+
+		y = hero.transform.position.y;
+		Touch(hero, Spawn("BouncePad", hero.transform.position).transform, hero.transform.position);
+		Play.Wait(0.25f);
+		Assert.True(hero.transform.position.y > y + 5);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ThrowSpendsANutAndWithNoneLeftAnAdFillsThemUp()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Assert.Equal(0, Stat.NutCount);
+		Play.Click("game_running/Throw");
+		int full = Stat.NutLimit();
+		Assert.Equal(full, GameRecordUtil.GetCurrency(UICurrencyType.Nut));
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(Object.FindObjectOfType<ThrowItem>());
+
+		Play.Click("game_running/Throw");
+		Play.Wait(0.5f);
+		Assert.Equal(full - 1, GameRecordUtil.GetCurrency(UICurrencyType.Nut));
+		Assert.Equal((full - 1).ToString(), Play.Label("game_running/Throw/NutCount"));
+		Assert.NotNull(Object.FindObjectOfType<ThrowItem>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void StompedMonsterDiesAddingScoreEnemyAndSoul()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Monster monster = Spawn("Monster", hero.transform.position + Vector3.right * 3).GetComponent<Monster>();
+		Play.Wait(0.6f);
+		Enter(monster.trigger, hero);
+		Assert.Equal(20, Stat.Score);
+		Assert.Equal(1, Stat.Enemy);
+		Assert.Equal(1, Stat.Soul);
+		Assert.True(hero.isBounce);
+		Play.Wait(2f);
+		Assert.Equal(1, TakeAll<CoinControl>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void PickedCoinAddsCoinsAndScoreAndAMagnetPropStartsTheMagnet()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("ScoreManager", Vector3.zero);
+		int coins = Play.Coins;
+		GameObject coin = (GameObject)Object.Instantiate(ConfigManager.Instance.GetConfig<MonsterConfig>("MonsterConfig").bigCoin, hero.transform.position, Quaternion.identity);
+		Play.Wait(0.1f);
+		Enter(coin.GetComponent<CoinControl>(), hero);
+		Play.Wait(0.1f);
+		Assert.True(coin == null);
+		Assert.Equal(coins + 10, Play.Coins);
+		Assert.Equal(10, Stat.Coin);
+		Assert.Equal(100, Stat.Score);
+		Assert.Equal("X " + (coins + 10), Play.Label("game_running/Coin/Coins"));
+
+		PropTrigger magnet = Spawn("Prop", hero.transform.position).GetComponent<PropTrigger>();
+		magnet.type = eProp.magnet;
+		Enter(magnet, hero);
+		Play.Wait(0.1f);
+		Assert.True(hero.magnetTime > 7f);
+		Assert.NotNull(Program.FindUI("game_running/MagnetCD"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void BoxHitByTheHeadActsByItsType()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Vector3 head = hero.transform.position + Vector3.up * 6;
+		Box box = Spawn("Box", head + Vector3.up).GetComponent<Box>();
+		Play.Click("game_running/Jump");
+		Play.Wait(0.1f);
+		Touch(hero, box, hero.transform.position + Vector3.up * 6);
+		Assert.Equal(box.score, Stat.Score);
+		Play.Wait(0.5f);
+		Assert.False(box.gameObject.activeSelf);
+		Assert.Equal(1, TakeAll<CoinControl>());
+
+		Box bomb = Spawn("Box", head + Vector3.up).GetComponent<Box>();
+		bomb.type = BoxType.explodableBox;
+		bomb.SendMessage("OnHead", head, SendMessageOptions.DontRequireReceiver);
+		Play.Wait(0.1f);
+		Assert.NotNull(GameObject.Find("baozhafanwei(Clone)"));
+		Assert.True(bomb.gameObject.activeSelf);
+		Play.Wait(3.5f);
+		Assert.False(bomb.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void PlatformCarriesTheHeroAndSpikesHurtOrKillIt()
+	{
+		PlayerControl hero = Play.StartLevel();
+		GameObject platform = Spawn("MovingPlatform", hero.transform.position);
+		Touch(hero, platform.transform.Find("Board"), hero.transform.position);
+		Enter(platform.transform, hero);
+		float x = hero.transform.position.x;
+		Play.Wait(1.2f);
+		Assert.Equal(x + 20, hero.transform.position.x, 1);
+
+		GameRecordUtil.SetRoleLevel(1, 3);
+		hero.OnHeal(3);
+		Enter(Spawn("Spikes", hero.transform.position).transform, hero);
+		Assert.Equal(4, hero.RealHP);
+		DeadTrigger deadly = Spawn("Spikes", hero.transform.position).GetComponent<DeadTrigger>();
+		deadly.directDead = true;
+		Enter(deadly, hero);
+		Assert.True(hero.isXiongdaDead);
+		Assert.Equal(eGameState.dead, GameState.state);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void HelperPropCallsAHelperWhoFollowsTheHero()
+	{
+		PlayerControl hero = Play.StartLevel();
+		PropTrigger prop = Spawn("Prop", hero.transform.position).GetComponent<PropTrigger>();
+		prop.type = eProp.触发助战角色;
+		prop.HelperObj = ((GameObject)Resources.Load("LevelObjects")).transform.Find("Helper").gameObject;
+		Enter(prop, hero);
+		Play.Wait(0.1f);
+		HelperControl helper = HelperControl.Instance;
+		Assert.Equal(hero.transform.position.x, helper.transform.position.x);
+		hero.transform.position += Vector3.right * 20;
+		Play.Wait(1f);
+		Assert.True(helper.transform.position.x > hero.transform.position.x - 20 + 5);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void GuideZonePausesUntilItsButtonAndAStoryHoldsTheHeroUntilItEnds()
+	{
+		PlayerControl hero = Play.StartLevel();
+		GameObject guide = Spawn("Guide", hero.transform.position);
+		Enter(guide.transform, hero);
+		Play.Wait(0.5f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.True(guide.transform.Find("Hint").gameObject.activeSelf);
+		Play.Click("game_running/Demo/Jump");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(guide == null);
+
+		Enter(Spawn("Story", hero.transform.position).transform, hero, "OnTriggerStay");
+		Assert.False(Play.Shown("game_running"));
+		Assert.False(CameraControl.self.GetComponent<Camera>().enabled);
+		Play.Wait(2.5f);
+		Assert.True(Play.Shown("game_running"));
+		Assert.True(CameraControl.self.GetComponent<Camera>().enabled);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -54,7 +54,7 @@ static class Play
 		control.vignet = camera.AddComponent<ImageEffect>();
 		control.bloom = camera.AddComponent<ImageEffect>();
 		camera.SetActive(true);
-		Assert.True(Until(() => GameState.state == eGameState.running && Shown("game_running")), "the hero's entrance did not end");
+		Assert.True(Until(() => GameState.state == eGameState.running && Shown("game_running") && !Shown("game_START")), "the hero's entrance did not end");
 		return PlayerControl.self;
 	}
 
