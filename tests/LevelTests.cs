@@ -8,7 +8,7 @@ using Xunit;
 public class LevelTests
 {
 	// One of the level's objects, placed as a scene would place it.
-	static GameObject Spawn(string name, Vector3 position)
+	internal static GameObject Spawn(string name, Vector3 position)
 	{
 		Transform t = ((GameObject)Resources.Load("LevelObjects")).transform.Find(name);
 		GameObject go = (GameObject)Object.Instantiate(t.gameObject, position, Quaternion.identity);
@@ -17,14 +17,14 @@ public class LevelTests
 	}
 
 	// Two colliders meet and one is a trigger: the engine sends OnTriggerEnter to both, and OnTriggerStay while they stay.
-	static void Enter(Component a, Component b, string message = "OnTriggerEnter")
+	internal static void Enter(Component a, Component b, string message = "OnTriggerEnter")
 	{
 		a.SendMessage(message, b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 		b.SendMessage(message, a.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
 	}
 
 	// The hero touches a solid collider at a point: the engine sends OnCollisionEnter to both.
-	static void Touch(PlayerControl hero, Component other, Vector3 point)
+	internal static void Touch(PlayerControl hero, Component other, Vector3 point)
 	{
 		var contact = new[] { new ContactPoint { point = point, normal = Vector3.up } };
 		hero.SendMessage("OnCollisionEnter", new Collision { collider = other.GetComponent<Collider>(), contacts = contact }, SendMessageOptions.DontRequireReceiver);
@@ -32,14 +32,14 @@ public class LevelTests
 	}
 
 	// How many active objects carry a T, taking each away.
-	static int TakeAll<T>() where T : Component
+	internal static int TakeAll<T>() where T : Component
 	{
 		int n = 0;
 		for (T c; (c = Object.FindObjectOfType<T>()) != null; n++) Object.DestroyImmediate(c.gameObject);
 		return n;
 	}
 
-	static PlayerStat Stat { get { return TmpRecordMgr.Instance.playerStat; } }
+	internal static PlayerStat Stat { get { return TmpRecordMgr.Instance.playerStat; } }
 
 	[Fact]
 	public void LevelStartsWithTheCurrentRolesHeroRunning()

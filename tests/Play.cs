@@ -31,8 +31,9 @@ static class Play
 
 	// A new run into a level as a person starts it: the main menu, the mission panel, the mission's item (a
 	// locked one through the call its item makes once unlocked), the scene load; then the objects the level's
-	// engine scene would hold (the main camera with CameraControl, whose Awake makes the hero, and the
-	// PlayerType marker where the hero stands), and frames until the hero's entrance is over.
+	// engine scene would hold (the main camera with CameraControl, whose Awake makes the hero, the
+	// PlayerType marker where the hero stands; the camera's Star, the star a pickup shows, whose clip counts it),
+	// and frames until the hero's entrance is over.
 	public static PlayerControl StartLevel(int mission = 1)
 	{
 		Start();
@@ -53,6 +54,12 @@ static class Play
 		CameraControl control = camera.AddComponent<CameraControl>();
 		control.vignet = camera.AddComponent<ImageEffect>();
 		control.bloom = camera.AddComponent<ImageEffect>();
+		var star = new GameObject("Star");
+		star.SetActive(false);
+		star.transform.parent = camera.transform;
+		star.AddComponent<PropTrigger>();
+		star.AddComponent<Animator>().events.Add(new Animator.ClipEvent { parameter = "", time = 1f, function = "show" });
+		control.Star = star;
 		camera.SetActive(true);
 		Assert.True(Until(() => GameState.state == eGameState.running && Shown("game_running") && !Shown("game_START")), "the hero's entrance did not end");
 		return PlayerControl.self;

@@ -40,9 +40,9 @@ namespace UnityEngine
         public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        // The animation events of the missing clips, set in the prefab: the entry clip (parameter "") plays when
-        // the animator comes alive, and a bool or trigger parameter turning on plays its clip; a clip sends each
-        // of its events' functions to this object at the event's time.
+        // The animation events of the missing clips, set in the prefab: the entry clip (parameter "") plays each
+        // time the animator comes alive (Unity restarts the default state), and a bool or trigger parameter turning
+        // on plays its clip; a clip sends each of its events' functions to this object at the event's time.
         [System.Serializable] public class ClipEvent { public string parameter; public float time; public string function; }
         public List<ClipEvent> events;
         readonly List<KeyValuePair<float, string>> due = new List<KeyValuePair<float, string>>();

@@ -8,7 +8,7 @@ namespace UnityEngine
 		internal GameObject m_GameObject;
 		internal bool m_Alive;
 
-		// A part that is not a script comes alive the first time its object is active in the scene.
+		// A part that is not a script comes alive each time its object becomes active in the scene.
 		internal virtual void OnAlive() { }
 
 		public GameObject gameObject { get { return m_GameObject; } }

@@ -132,7 +132,8 @@ namespace UnityEngine
 			foreach (GameObject go in GameObject.Descendants(root))
 				foreach (Component c in go.m_Components.ToArray()) {
 					var mb = c as MonoBehaviour;
-					if (mb == null || go.activeInHierarchy) continue;
+					if (go.activeInHierarchy) continue;
+					if (mb == null) { c.m_Alive = false; continue; }
 					CallDisable(mb);
 					mb.StopAllCoroutines();
 				}

@@ -1,0 +1,143 @@
+// The rules the in-level jobs rest on: jumps, slides, flight, props, boxes and the rebuilt scene.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static LevelTests;
+
+public class LevelRuleTests
+{
+	[Fact]
+	public void SecondJumpWorksOnceInTheAirAndLandingRearmsTheJump()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Transform ground = Spawn("Ground", hero.transform.position).transform;
+		Touch(hero, ground, hero.transform.position);
+		Play.Click("game_running/Jump");
+		hero.SendMessage("OnCollisionExit", new Collision { collider = ground.GetComponent<Collider>() }, SendMessageOptions.DontRequireReceiver);
+		Play.Wait(0.2f);
+		float y = hero.transform.position.y;
+		Play.Click("game_running/Jump");
+		Play.Wait(0.25f);
+		Assert.True(hero.transform.position.y > y + 5);
+
+		y = hero.transform.position.y;
+		Play.Click("game_running/Jump");
+		Play.Wait(0.25f);
+		Assert.True(hero.transform.position.y <= y);
+
+		Touch(hero, ground, hero.transform.position);
+		Play.Wait(0.1f);
+		y = hero.transform.position.y;
+		Play.Click("game_running/Jump");
+		Play.Wait(0.25f);
+		Assert.True(hero.transform.position.y > y + 5);
+	}
+
+	[Fact]
+	public void SlideTakesTheHeroAlongItsSplineToTheLastNode()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Vector3 top = hero.transform.position;
+		Enter(Spawn("Slide", top).transform, hero, "OnTriggerStay");
+		Play.Wait(0.5f);
+		Assert.InRange(hero.transform.position.x, top.x + 5, top.x + 15);
+		Assert.True(Play.Until(() => hero.slideStopTime == 0f, 1f));
+		Assert.Equal(top.x + 20, hero.transform.position.x, 0);
+		Assert.Equal(top.y - 10, hero.transform.position.y, 0);
+	}
+
+	[Fact]
+	public void FlightPropLetsJumpLiftTheHeroUntilFlightOver()
+	{
+		PlayerControl hero = Play.StartLevel();
+		PropTrigger prop = Spawn("Prop", hero.transform.position).GetComponent<PropTrigger>();
+		prop.type = eProp.flight;
+		Enter(prop, hero);
+		Assert.False(PlayPanel.self.throwButton.activeSelf);
+		Assert.True(hero.PaoPao.activeSelf);
+		float y = hero.transform.position.y;
+		Play.Click("game_running/Jump");
+		Play.Wait(0.5f);
+		Assert.True(hero.transform.position.y > y + 5);
+
+		Enter(Spawn("FlightOver", hero.transform.position).transform, hero);
+		Assert.False(hero.flight.flightEnable);
+		Assert.True(PlayPanel.self.throwButton.activeSelf);
+		Assert.False(hero.PaoPao.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void PropsActByTheirType()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("ScoreManager", Vector3.zero);
+		int coins = Play.Coins;
+		foreach (eProp type in new[] { eProp.nut, eProp.hongbao, eProp.Chest, eProp.玩家无敌 }) {
+			PropTrigger prop = Spawn("Prop", hero.transform.position).GetComponent<PropTrigger>();
+			prop.type = type;
+			Enter(prop, hero);
+		}
+		Play.Wait(1f);
+		Assert.Equal(1, Stat.NutCount);
+		Assert.Equal("1", Play.Label("game_running/Throw/NutCount"));
+		Assert.Equal(coins + 100, Play.Coins);
+		Assert.Equal(1, TmpRecordMgr.Instance.rewardNum);
+		Assert.Equal(1, Stat.Chest);
+		Assert.True(hero.isGod);
+		Assert.Equal(1.5f, hero.transform.localScale.x, 2);
+		Assert.Equal(0, TakeAll<PropTrigger>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void EachStarPickedCountsOneStarUpToThree()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("ScoreManager", Vector3.zero);
+		for (int i = 1; i <= 4; i++) {
+			PropTrigger star = Spawn("Prop", hero.transform.position).GetComponent<PropTrigger>();
+			star.type = eProp.star;
+			Enter(star, hero);
+			Play.Wait(2f);
+			Assert.Equal(Mathf.Min(i, 3), TmpRecordMgr.Instance.Star);
+			Assert.Equal(Mathf.Min(i, 3), PlayPanel.self.stars.Count(s => s.activeSelf));
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void SteppedBoxBreaksAndBouncesTheHeroButStonesHoldUntilBlasted()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Box box = Spawn("Box", hero.transform.position).GetComponent<Box>();
+		Touch(hero, box, hero.transform.position);
+		Assert.True(hero.isBounce);
+		Play.Wait(0.5f);
+		Assert.False(box.gameObject.activeSelf);
+
+		Box stone = Spawn("Box", hero.transform.position).GetComponent<Box>();
+		stone.type = BoxType.stone;
+		Touch(hero, stone, hero.transform.position);
+		Play.Wait(0.5f);
+		Assert.True(stone.gameObject.activeSelf);
+		stone.SendMessage("OnExplode", ExplodeType.stoneExplode, SendMessageOptions.DontRequireReceiver);
+		Play.Wait(0.1f);
+		Assert.False(stone.gameObject.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void RecordedSceneObjectsAreRebuiltWhereTheyWereRecorded()
+	{
+		Play.StartLevel();
+		Spawn("PrefabManager", Vector3.zero);
+		DoRecord record = Spawn("DoRecord", Vector3.zero).GetComponent<DoRecord>();
+		Assert.True(Play.Until(() => record.GetRemainCount() == 0));
+		Assert.Equal(2, record.transform.childCount);
+		Transform first = record.transform.GetChild(0).position.x < 10 ? record.transform.GetChild(0) : record.transform.GetChild(1);
+		Assert.Equal(new Vector3(5, 6, 0), first.position);
+		Assert.Equal(new Vector3(0, 4, 0), first.Find("Leaves").localPosition);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
