@@ -107,6 +107,34 @@ public class LevelRuleTests
 	}
 
 	[Fact]
+	public void MonsterHurtsAWalkingHeroButDiesToASlidingOrBigOne()
+	{
+		PlayerControl hero = Play.StartLevel();
+		GameRecordUtil.SetRoleLevel(1, 3);
+		hero.OnHeal(3);
+		Touch(hero, Spawn("Ground", hero.transform.position).transform, hero.transform.position);
+		Monster monster = Spawn("Monster", hero.transform.position + Vector3.right * 3).GetComponent<Monster>();
+		Play.Wait(0.6f);
+		Enter(monster.triggerAttack, hero);
+		Play.Wait(0.2f);
+		Assert.Equal(4, hero.RealHP);
+
+		Enter(Spawn("Slide", hero.transform.position).transform, hero, "OnTriggerStay");
+		Play.Wait(0.1f);
+		Enter(monster.trigger, hero);
+		Enter(monster.triggerAttack, hero);
+		Play.Wait(0.5f);
+		Assert.Equal(1, Stat.Enemy);
+		Assert.Equal(4, hero.RealHP);
+
+		Assert.True(Play.Until(() => hero.slideStopTime == 0f, 1f));
+		hero.SetPlayerGod();
+		Enter(Spawn("Monster", hero.transform.position).GetComponent<Monster>().trigger, hero);
+		Assert.Equal(2, Stat.Enemy);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void SteppedBoxBreaksAndBouncesTheHeroButStonesHoldUntilBlasted()
 	{
 		PlayerControl hero = Play.StartLevel();
@@ -138,6 +166,21 @@ public class LevelRuleTests
 		Transform first = record.transform.GetChild(0).position.x < 10 ? record.transform.GetChild(0) : record.transform.GetChild(1);
 		Assert.Equal(new Vector3(5, 6, 0), first.position);
 		Assert.Equal(new Vector3(0, 4, 0), first.Find("Leaves").localPosition);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void StoryHoldsTheHeroWithoutThePlayPanelUntilItsCutsceneEnds()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Enter(Spawn("Story", hero.transform.position).transform, hero, "OnTriggerStay");
+		Assert.False(Play.Shown("game_running"));
+		Assert.False(CameraControl.self.GetComponent<Camera>().enabled);
+		Assert.False(InitPlayer.touch.activeSelf);
+		Play.Wait(2.5f);
+		Assert.True(Play.Shown("game_running"));
+		Assert.True(CameraControl.self.GetComponent<Camera>().enabled);
+		Assert.True(InitPlayer.touch.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -59,10 +59,10 @@ public class LevelTests
 		PlayerControl hero = Play.StartLevel();
 		Touch(hero, Spawn("Ground", hero.transform.position).transform, hero.transform.position);
 		Vector3 start = hero.transform.position;
-		EasyJoystick.self.JoystickTouch = new Vector2(50, 0);
+		EasyJoystick.self.JoystickTouch = new Vector2(-50, 0);
 		Play.Wait(0.5f);
 		EasyJoystick.self.JoystickTouch = Vector2.zero;
-		Assert.True(hero.transform.position.x > start.x + 5);
+		Assert.True(hero.transform.position.x < start.x - 5);
 
 		float y = hero.transform.position.y;
 		Play.Click("game_running/Jump");
@@ -202,9 +202,14 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void GuideZonePausesUntilItsButtonAndAStoryHoldsTheHeroUntilItEnds()
+	public void FirstMissionsHintsWaitForTheirMoves()
 	{
 		PlayerControl hero = Play.StartLevel();
+		Assert.NotNull(Program.FindUI("game_running/Demo/GuideWalk"));
+		EasyJoystick.self.JoystickTouch = new Vector2(50, 0);
+		Play.Wait(0.1f);
+		Assert.Null(Program.FindUI("game_running/Demo/GuideWalk"));
+
 		GameObject guide = Spawn("Guide", hero.transform.position);
 		Enter(guide.transform, hero);
 		Play.Wait(0.5f);
@@ -213,13 +218,7 @@ public class LevelTests
 		Play.Click("game_running/Demo/Jump");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(guide == null);
-
-		Enter(Spawn("Story", hero.transform.position).transform, hero, "OnTriggerStay");
-		Assert.False(Play.Shown("game_running"));
-		Assert.False(CameraControl.self.GetComponent<Camera>().enabled);
-		Play.Wait(2.5f);
-		Assert.True(Play.Shown("game_running"));
-		Assert.True(CameraControl.self.GetComponent<Camera>().enabled);
+		Assert.True(hero.isJumping);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
