@@ -156,6 +156,30 @@ public class LevelRuleTests
 	}
 
 	[Fact]
+	public void BigBombCountsDownThenBreaksBoxesAndDropsCoinsInItsRange()
+	{
+		PlayerControl hero = Play.StartLevel();
+		BoxBigBomb bomb = Spawn("BigBomb", hero.transform.position).GetComponent<BoxBigBomb>();
+		Box stone = Spawn("Box", hero.transform.position + Vector3.right * 5).GetComponent<Box>();
+		stone.type = BoxType.stone;
+		GameObject coin = Spawn("Coin", hero.transform.position + Vector3.up * 5);
+		Enter(bomb, hero);
+		Play.Wait(2f);
+		Assert.True(bomb.ChangeNum.gameObject.activeSelf);
+		Assert.True(Play.Until(() => bomb.isExplode, 1.5f));
+		Collider range = bomb.explosionRadius;
+		Enter(range, stone, "OnTriggerStay");
+		Enter(range, coin.transform, "OnTriggerStay");
+		Play.Wait(0.1f);
+		Assert.False(bomb.gameObject.activeSelf);
+		Assert.False(stone.gameObject.activeSelf);
+		Assert.False(coin.GetComponent<Rigidbody>().isKinematic);
+		Assert.False(coin.GetComponent<FanRotate1>().enabled);
+		Assert.Contains(coin.GetComponents<BoxCollider>(), c => !c.isTrigger);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void RecordedSceneObjectsAreRebuiltWhereTheyWereRecorded()
 	{
 		Play.StartLevel();
