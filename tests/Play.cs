@@ -86,6 +86,12 @@ static class Play
 		Engine.RunFrames(1);
 	}
 
+	// The key is down during the next frame, as the host's `key` does it.
+	public static void Key(KeyCode key) { Input.PressKey(key); Engine.RunFrames(1); }
+
+	// The text of the newest alert tip still shown, or null.
+	public static string Tip { get { Transform tips = UITipsShow.self.AlertTipPanel.transform; return tips.childCount == 0 ? null : tips.GetChild(tips.childCount - 1).GetComponent<UILabel>().text; } }
+
 	public static GameObject Panel(string name) { return UIManager.instance.GetPanel(name); }
 	public static bool Shown(string name) { return UIManager.instance.IsPanelActive(name); }
 	public static string Label(string path) { return Program.FindUI(path).GetComponent<UILabel>().text; }
