@@ -218,6 +218,7 @@ public class LevelTests
 		Play.Click("game_running/Demo/Jump");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(guide == null);
+		Play.Wait(0.1f);
 		Assert.True(hero.isJumping);
 		Assert.Empty(Engine.Exceptions);
 	}

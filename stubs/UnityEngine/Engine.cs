@@ -250,6 +250,7 @@ namespace UnityEngine
 			s_Destroys.Clear();
 			Exceptions.Clear();
 			s_Loading = null;
+			s_FixedTime = 0f;
 			QuitRequested = false;
 			Application.s_LoadedLevelName = "";
 			Time.Reset();
