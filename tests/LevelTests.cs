@@ -16,7 +16,8 @@ public class LevelTests
 		return go;
 	}
 
-	// Two colliders meet and one is a trigger: the engine sends OnTriggerEnter to both, and OnTriggerStay while they stay.
+	// Two colliders meet and one is a trigger: the engine sends OnTriggerEnter to both (OnTriggerStay while
+	// they stay).
 	internal static void Enter(Component a, Component b, string message = "OnTriggerEnter")
 	{
 		a.SendMessage(message, b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
@@ -46,7 +47,7 @@ public class LevelTests
 	{
 		PlayerControl hero = Play.StartLevel();
 		Assert.Equal(ConfigManager.Instance.GetHeroPrefab(GameRecordUtil.GetInt("RoleID")), hero.roleSkin.name);
-		Assert.Equal(10f, hero.transform.position.x);
+		Assert.Equal(Object.FindObjectOfType<PlayerType>().transform.position.x, hero.transform.position.x);
 		Assert.Same(hero.transform, CameraControl.self.Target);
 		Assert.True(InitPlayer.touch.activeInHierarchy);
 		Assert.Equal(hero.UIHP, PlayPanel.self.bloods.Count(b => b.activeSelf));
