@@ -32,8 +32,9 @@ static class Play
 	// A new run into a level as a person starts it: the main menu, the mission panel, the mission's item (a
 	// locked one through the call its item makes once unlocked), the scene load; then the objects the level's
 	// engine scene would hold (the main camera with CameraControl, whose Awake makes the hero, and the
-	// PlayerType marker where the hero stands), and frames until the hero's entrance is over.
-	public static PlayerControl StartLevel(int mission = 1)
+	// PlayerType marker where the hero stands) after the test's own (sceneObjects), and frames until the hero's
+	// entrance is over.
+	public static PlayerControl StartLevel(int mission = 1, Action sceneObjects = null)
 	{
 		Start();
 		Click("LogoMAIN/Start");
@@ -44,7 +45,7 @@ static class Play
 		if (item.isLevellock()) item.SendMessage("OnClick"); else item.startGame(true);
 		string scene = ConfigManager.Instance.GetLevelConfig(mission).scname;
 		Assert.True(Until(() => Application.loadedLevelName == scene), "the level's scene did not load");
-
+		if (sceneObjects != null) sceneObjects();
 		new GameObject("PlayerType").AddComponent<PlayerType>().transform.position = new Vector3(10, 20, 0);
 		var camera = new GameObject("Main Camera");
 		camera.SetActive(false);
