@@ -1,28 +1,12 @@
 // The in-level screens' jobs (B5, B9-B12, B15 of the jobs list), each through the game's own classes and the panels
-// a level opens, then the rules they rest on. The level's objects come from Resources/LevelScreenObjects.prefab
+// a level opens, then the rules they rest on. The level's objects come from Resources/LevelObjects.prefab
 // (test data: what a level's engine scene would hold); there is no physics, so the tests make the engine's trigger calls.
 using UnityEngine;
 using Xunit;
+using static LevelTests;
 
 public class LevelScreenTests
 {
-	// One of the level's objects, placed as a scene would place it.
-	static GameObject Spawn(string name, Vector3 position)
-	{
-		Transform t = ((GameObject)Resources.Load("LevelScreenObjects")).transform.Find(name);
-		GameObject go = (GameObject)Object.Instantiate(t.gameObject, position, Quaternion.identity);
-		go.name = name;
-		return go;
-	}
-
-	// Two colliders meet and one is a trigger: the engine sends OnTriggerEnter to both.
-	static void Enter(Component a, Component b)
-	{
-		a.SendMessage("OnTriggerEnter", b.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-		b.SendMessage("OnTriggerEnter", a.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
-	}
-
-	static PlayerStat Stat { get { return TmpRecordMgr.Instance.playerStat; } }
 	static bool Active(string path) { return Program.FindUI(path) != null; }
 
 	// The talk screen's line at that path is typed out in full.
