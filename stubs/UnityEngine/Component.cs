@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Component and Behaviour: the parts of a GameObject, and their enabled switch.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

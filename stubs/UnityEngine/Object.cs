@@ -92,7 +92,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in Engine.SceneObjects())
 				if (go.activeInHierarchy) {
-					if (type.IsInstanceOfType(go)) return go;
 					Component c = go.GetComponent(type);
 					if (c != null) return c;
 				}
