@@ -208,8 +208,9 @@ public class GameCompletePanel : MonoBehaviour {
 
 
 	/// <summary>
-	/// Adds one experience point per cleared level. If chests were collected it opens the chest
-	/// panel instead of the buttons. addedExp marks that this step has run.
+	/// Adds one experience point per cleared level. If that reaches the next player level it raises
+	/// the level and opens the level-up screen, whose back shows the buttons; else if chests were
+	/// collected it opens the chest panel instead of the buttons. addedExp marks that this step has run.
 	/// </summary>
 	void UpdateUI ( ){
 		int id = GameRecordUtil.GetInt ("RoleID");
@@ -217,7 +218,11 @@ public class GameCompletePanel : MonoBehaviour {
 		int playerExp = GameRecordUtil.GetInt ("PlayerExp");
 		playerExp++;
 		GameRecordUtil.SetInt ("PlayerExp", playerExp);
-		if (TmpRecordMgr.Instance.playerStat.Chest > 0) {
+		PlayerUpdate.ReadXml ();
+		if (PlayerUpdate.IsPlayerUpdate (GameRecordUtil.GetInt ("PlayerLevel"))) {
+			GameRecordUtil.AddPlayLevel ();
+			UIManager.instance.ShowPanel ("game_update", 400, true);
+		} else if (TmpRecordMgr.Instance.playerStat.Chest > 0) {
 			UIManager.instance.ShowPanel ("game_BoxOpen", 400, true);
 			GameObject box = UIManager.instance.GetPanel("game_BoxOpen");
 			box.GetComponent<GameBoxOpen>().setBoxNum(TmpRecordMgr.Instance.playerStat.Chest);

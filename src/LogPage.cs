@@ -17,12 +17,12 @@ public class LogPage : MonoBehaviour
     public string CN_Name = string.Empty;
     public void OnEnable()
     {
-
+        LogPageManager.Instance.Add(pageId);
     }
 
     public void OnDisable()
     {
-
+        LogPageManager.Instance.Remove(pageId);
     }
 }
 
@@ -111,6 +111,10 @@ class LogPageManager
     }
     public void Flush()
     {
+        lock (pages)
+        {
+            SendPageShownLog();
+        }
     }
     private void SendPageShownLog()
     { 

@@ -385,7 +385,7 @@ public class PlayPanel : MonoBehaviour
     {
         if (GameRecordUtil.GetCurrency(UICurrencyType.Tools2_Magnet) > 0)
         {
-            PlayerControl.self.magnetTime = 5f;
+            PlayerControl.self.MangetStart(5f);
             GameRecordUtil.AddCurrency(UICurrencyType.Tools2_Magnet, -1);
             // 加消费计数
             TmpRecordMgr.Instance.AddCostItem(4, 1);

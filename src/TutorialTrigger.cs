@@ -17,6 +17,11 @@ public class TutorialTrigger : MonoBehaviour {
 
     void OnTriggerEnter()
     {
+		if(!tutorial) {
+			tutorial = NGUITools.AddChild(UIManager.instance.UIRoot.gameObject, tutorialPrefab);
+			tutorial.GetComponent<TutorialItem>().SetTarget(transform);
+			tutorialArray.Add(tutorial);
+		}
     }
 	
 	void OnTriggerExit()

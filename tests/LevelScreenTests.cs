@@ -304,6 +304,8 @@ public class LevelScreenTests
 		Stat.Enemy = 1;
 		Reach(hero);
 		Assert.True(Play.Until(() => Active("game_COMPLETE/center/Buttons")));
+		Assert.False(Play.Shown("game_update"));
+		Assert.Equal(0, GameRecordUtil.GetInt("PlayerLevel"));
 		Assert.Equal(3, GameRecordUtil.GetMissionStar(1));
 		Assert.Equal(0, Play.Diamonds);
 		Assert.False(Active("game_COMPLETE/center/Diamond"));
@@ -382,23 +384,26 @@ public class LevelScreenTests
 	}
 
 	[Fact]
-	public void LevelRewardScreenPaysItsRowOfLevelsXmlAndGivesBackTheResults()
+	public void ClearReachingTheNextLevelsExperienceRaisesTheLevelAndPaysItsRowBeforeTheButtons()
 	{
-		Play.StartLevel();
-		GameRecordUtil.SetInt("PlayerLevel", 2);
-		PlayPanel.self.GameComplete();
-		int coins = Play.Coins, diamonds = Play.Diamonds;
-		UIManager.instance.ShowPanel("game_update");
+		PlayerControl hero = Play.StartLevel(1, () => {
+			GameRecordUtil.SetMissionPass(1, 3);
+			GameRecordUtil.SetInt("PlayerLevel", 1);
+			GameRecordUtil.SetInt("PlayerExp", 3);
+		});
+		Reach(hero);
+		Assert.True(Play.Until(() => Play.Shown("game_update")), "the level-up screen did not come");
+		Assert.Equal(2, GameRecordUtil.GetInt("PlayerLevel"));
 		Assert.Equal("3", Play.Label("game_update/center/Level"));
 		Assert.Equal("+  400", Play.Label("game_update/center/Coin"));
 		Assert.Equal("+  3", Play.Label("game_update/center/Diamond"));
-		Assert.Equal(coins + 400, Play.Coins);
-		Assert.Equal(diamonds + 3, Play.Diamonds);
+		Assert.Equal(1500 + 400, Play.Coins);
+		Assert.Equal(3, Play.Diamonds);
+		Assert.False(Active("game_COMPLETE/center/Buttons"));
 
 		Play.Click("game_update/center/Back");
 		Assert.False(Play.Shown("game_update"));
 		Assert.True(Active("game_COMPLETE/center/Buttons"));
-		Assert.True(GameCompletePanel.self.addedExp);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

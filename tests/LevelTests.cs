@@ -223,4 +223,36 @@ public class LevelTests
 		Assert.True(hero.isJumping);
 		Assert.Empty(Engine.Exceptions);
 	}
+
+	[Fact]
+	public void TutorialTriggerShowsItsPopupAtItWhileTheHeroIsInsideAndAOnceTriggerOnlyOnce()
+	{
+		PlayerControl hero = Play.StartLevel();
+		GameObject trigger = Spawn("Tutorial", hero.transform.position + new Vector3(5, 0, 10));
+		Enter(trigger.transform, hero);
+		Enter(trigger.transform, hero);
+		Play.Wait(0.1f);
+		TutorialItem popup = Object.FindObjectOfType<TutorialItem>();
+		Assert.Equal(UIManager.instance.UIRoot, popup.transform.parent);
+		Vector3 at = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(trigger.transform.position));
+		Assert.Equal(new Vector3(at.x, at.y, 0), popup.transform.position);
+		Enter(trigger.transform, hero, "OnTriggerExit");
+		Play.Wait(0.1f);
+		Assert.Equal(0, TakeAll<TutorialItem>());
+		Assert.False(trigger.GetComponent<Collider>().enabled);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void MagnetButtonSpendsAMagnetAndItsTimerRunsDownAndHides()
+	{
+		PlayerControl hero = Play.StartLevel(1, () => GameRecordUtil.SetCurrency(UICurrencyType.Tools2_Magnet, 2));
+		Play.Click("game_running/Magnet");
+		Assert.Equal(1, GameRecordUtil.GetCurrency(UICurrencyType.Tools2_Magnet));
+		Play.Wait(2f);
+		Assert.Equal("00:02", Play.Label("game_running/MagnetCD/MagnetTime"));
+		Play.Wait(3.1f);
+		Assert.Null(Program.FindUI("game_running/MagnetCD"));
+		Assert.Empty(Engine.Exceptions);
+	}
 }

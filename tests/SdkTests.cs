@@ -1,7 +1,9 @@
 // Calls made from outside (C1, C2): the platform's callbacks, sent by name to SDKLinkUI as the platform does,
 // and the logs the game hands to the ad SDK.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -93,5 +95,26 @@ public class SdkTests
 		Assert.Contains("GMGSDK log: consume 50 of 2 for " + (int)UICurrencyType.BoxOpen + " on page 1\n", text);
 		Assert.Contains("GMGSDK log: consume 280 of 1 for " + (int)UICurrencyType.UnlockAll + " on page 7\n", text);
 		Assert.Contains("GMGSDK log: game over, result True, revives 0, map -1, points 0,", text);
+	}
+
+	// LogPageManager's own record, read as its Android calls would send it: the top page and the show counts.
+	static object Pages(string field)
+	{
+		Type manager = typeof(LogPage).Assembly.GetType("LogPageManager");
+		object instance = manager.GetProperty("Instance").GetValue(null);
+		return manager.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(instance);
+	}
+
+	[Fact]
+	public void OpenedPanelIsCountedAndIsTheTopPageUntilItCloses()
+	{
+		Play.Start();
+		Assert.Equal(1, Pages("_curTopPage"));
+		Play.Click("LogoMAIN/Help");
+		Assert.Equal(16, Pages("_curTopPage"));
+		Assert.Equal(1, ((Dictionary<int, int>)Pages("caching"))[16]);
+		Play.Click("Panel_Help/Close");
+		Assert.Equal(1, Pages("_curTopPage"));
+		Assert.Empty(Engine.Exceptions);
 	}
 }
