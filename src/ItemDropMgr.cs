@@ -1,10 +1,9 @@
 using UnityEngine;
 
-// Holds the platform's answer whether puzzle pieces may drop (AldeniaSDK.getPuzzlePieceData).
+// Takes the platform's answer whether puzzle pieces may drop (AldeniaSDK.getPuzzlePieceData); nothing keeps or reads it.
 public class ItemDropMgr : MonoBehaviour
 {
 	public static ItemDropMgr instance;
-	public bool canDrop;
 
 	void Awake()
 	{
@@ -13,6 +12,5 @@ public class ItemDropMgr : MonoBehaviour
 
 	public void ServerCallback(bool ok)
 	{
-		canDrop = ok;
 	}
 }

@@ -1,14 +1,12 @@
-// One prize a chest can give: count of the item itemId (a UICurrencyType value).
+// One prize a chest can give: count of the item itemId (a UICurrencyType value); the rate argument is not kept.
 public class LotteryAward
 {
 	public int itemId;
 	public int count;
-	public int rate;
 
 	public LotteryAward(int itemId, int count, int rate)
 	{
 		this.itemId = itemId;
 		this.count = count;
-		this.rate = rate;
 	}
 }

@@ -13,7 +13,6 @@ using UnityEngine;
 public class SplineController : MonoBehaviour
 {
     public float Duration = 1;
-    public eOrientationMode OrientationMode = eOrientationMode.NODE;
     public eWrapMode WrapMode = eWrapMode.ONCE;
     public eEndPointsMode EndPointsMode = eEndPointsMode.AUTO;
 

@@ -27,14 +27,12 @@ public class EasyJoystick : MonoBehaviour
 	Vector2 joystickTouch;
 	Vector2 joystickAxis;
 
-	public bool RestrictArea { get { return restrictArea; } set { restrictArea = value; } }
-	public float ZoneRadius { get { return zoneRadius; } set { zoneRadius = value; } }
-	public Vector2 JoystickAxis { get { return joystickAxis; } }
+	public bool RestrictArea { set { restrictArea = value; } }
+	public float ZoneRadius { get { return zoneRadius; } }
 
 	// The stick's offset from its centre, in the units of ZoneRadius (what a touch on the pad sets).
 	public Vector2 JoystickTouch
 	{
-		get { return joystickTouch; }
 		set
 		{
 			float m = Mathf.Sqrt(value.x * value.x + value.y * value.y);

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIButton: on an OnClick message (the host's click, passed on by UICamera) it runs its onClick delegates.
+// Stand-in for NGUI's UIButton: on an OnClick message (the host's or a test's click) it runs its onClick delegates.
 using System.Collections.Generic;
 using UnityEngine;
 

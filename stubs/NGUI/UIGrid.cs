@@ -1,13 +1,9 @@
-// Stand-in for NGUI's UIGrid: Reposition lays the active children out in cells, one row (or column) in child order.
+// Stand-in for NGUI's UIGrid: Reposition lays the active children out in cells, one row in child order.
 using UnityEngine;
 
 public class UIGrid : UIWidgetContainer
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public float cellWidth = 200f;
-	public float cellHeight = 200f;
 	bool mReposition;
 
 	public bool repositionNow { set { mReposition = value; if (value) enabled = true; } }
@@ -27,7 +23,7 @@ public class UIGrid : UIWidgetContainer
 			Transform t = transform.GetChild(c);
 			if (!t.gameObject.activeSelf) continue;
 			float z = t.localPosition.z;
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * i, 0f, z) : new Vector3(0f, -cellHeight * i, z);
+			t.localPosition = new Vector3(cellWidth * i, 0f, z);
 			i++;
 		}
 	}

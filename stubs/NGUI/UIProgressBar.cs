@@ -10,5 +10,5 @@ public class UIProgressBar : UIWidgetContainer
 
 public class UISlider : UIProgressBar
 {
-	public float sliderValue { get { return value; } set { this.value = value; } }
+	public float sliderValue { set { this.value = value; } }
 }

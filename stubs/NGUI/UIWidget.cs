@@ -10,7 +10,7 @@ public class UIWidget : UIRect
 	public int width = 100;
 	public int height = 100;
 
-	public virtual float alpha { get { return color.a; } set { color.a = value; } }
+	public virtual float alpha { set { color.a = value; } }
 
 	public virtual void MakePixelPerfect() { }
 

@@ -22,8 +22,8 @@ namespace UnityEngine
         public float time, speed = 1f;
         public string name { get; set; }
         public float length { get { return clip.length; } }
-        public float normalizedTime { get { return time / length; } set { time = value * length; } }
-        public WrapMode wrapMode { get { return clip.wrapMode; } set { clip.wrapMode = value; } }
+        public float normalizedTime { set { time = value * length; } }
+        public WrapMode wrapMode { get { return clip.wrapMode; } }
     }
 
     public sealed class Animation : Behaviour, IEnumerable

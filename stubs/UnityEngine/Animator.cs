@@ -37,8 +37,8 @@ namespace UnityEngine
         float Get(int id) { float v; return P.TryGetValue(id, out v) ? v : 0f; }
 
         public float speed { get { return spd; } set { Advance(); spd = value; } }
-        public Vector3 rootPosition { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rootRotation { get { return transform.rotation; } set { transform.rotation = value; } }
+        public Vector3 rootPosition { get { return transform.position; } }
+        public Quaternion rootRotation { get { return transform.rotation; } }
 
         // The animation events of the missing clips, set in the prefab: the entry clip (parameter "") plays each
         // time the animator comes alive (Unity restarts the default state), and a bool or trigger parameter turning

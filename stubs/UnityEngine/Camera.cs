@@ -8,7 +8,7 @@ namespace UnityEngine
         static readonly List<Camera> all = new List<Camera>();
 
         public bool orthographic;
-        public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+        public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
 
         public Camera() { lock (all) all.Add(this); }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Events: a parameterless event that calls its listeners in order.
+// Stand-in for Unity's UnityEngine.Events: a parameterless event that keeps its listeners (nothing here raises it).
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -11,6 +11,5 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void Invoke() { foreach (UnityAction a in calls.ToArray()) a(); }
     }
 }

@@ -6,14 +6,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int s_NextId;
 		internal bool m_Destroyed;
-		int m_Id = ++s_NextId;
 		string m_Name = "";
 
 		public virtual string name { get { return m_Name; } set { m_Name = value ?? ""; } }
-
-		public int GetInstanceID() { return m_Id; }
 
 		public override string ToString() { return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")"; }
 

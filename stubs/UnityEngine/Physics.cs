@@ -9,7 +9,7 @@ namespace UnityEngine
         public RigidbodyConstraints constraints;
         bool sleeping;
 
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Vector3 position { get { return transform.position; } }
         public void MovePosition(Vector3 position) { transform.position = position; }
         public void AddForce(Vector3 force) { }
         public void AddForce(float x, float y, float z) { }
@@ -66,10 +66,10 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Collider collider { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
+        public Collider collider { get; }
+        public Vector3 point { get; }
+        public Vector3 normal { get; }
+        public float distance { get; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
         public Rigidbody rigidbody { get { return collider == null ? null : collider.GetComponent<Rigidbody>(); } }
     }

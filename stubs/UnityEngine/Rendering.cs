@@ -68,7 +68,6 @@ namespace UnityEngine
         public Material material
         {
             get { return sharedMaterial ?? (sharedMaterial = new Material()); }
-            set { sharedMaterial = value; }
         }
         // A placeholder mesh one unit across, scaled with the object.
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }

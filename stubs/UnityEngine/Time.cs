@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return s_InFixedUpdate ? fixedDeltaTime : s_Delta; } }
 		public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
 		public static float time { get { return s_Time; } }
-		public static float unscaledTime { get { return s_Unscaled; } }
 		public static float realtimeSinceStartup { get { return s_Unscaled; } }
 		public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
 
