@@ -14,9 +14,7 @@ namespace DG.Tweening
 	public enum PathType { Linear = 0 }
 	public enum RotateMode { Fast = 0 }
 
-	public abstract class ABSSequentiable { }
-
-	public abstract class Tween : ABSSequentiable
+	public abstract class Tween
 	{
 		static readonly List<Tween> active = new List<Tween>();
 

@@ -2,11 +2,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class UIWidgetContainer : MonoBehaviour { }
-
-public class UIButtonColor : UIWidgetContainer { }
-
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
 	public static UIButton current;
 	public List<EventDelegate> onClick = new List<EventDelegate>();

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIGrid: Reposition lays the active children out in cells, one row in child order.
 using UnityEngine;
 
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200f;
 	bool mReposition;

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIPanel, UIScrollView and SpringPanel: clipping values are held; a SpringPanel moves its panel to its target.
 using UnityEngine;
 
-public class UIPanel : UIRect
+public class UIPanel : MonoBehaviour
 {
 	public Vector4 baseClipRegion;
 	public Vector2 clipOffset;

@@ -1,7 +1,7 @@
 // Stand-in for NGUI's UIProgressBar and UISlider: they hold their value (kept between 0 and 1, as NGUI does); nothing is drawn.
 using UnityEngine;
 
-public class UIProgressBar : UIWidgetContainer
+public class UIProgressBar : MonoBehaviour
 {
 	[SerializeField] float mValue = 1f;
 

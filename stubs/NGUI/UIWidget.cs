@@ -1,9 +1,7 @@
-// Stand-in for NGUI's widgets (UIRect, UIWidget, UIBasicSprite, UISprite, UITexture, UILabel): they hold what is set; nothing is drawn.
+// Stand-in for NGUI's widgets (UIWidget, UIBasicSprite, UISprite, UITexture, UILabel): they hold what is set; nothing is drawn.
 using UnityEngine;
 
-public abstract class UIRect : MonoBehaviour { }
-
-public class UIWidget : UIRect
+public class UIWidget : MonoBehaviour
 {
 	public Color color = Color.white;
 	public int depth;

@@ -5,17 +5,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class TrackedReference { }
-
-    public class Motion : Object { }
-
-    public sealed class AnimationClip : Motion
+    public sealed class AnimationClip : Object
     {
         public WrapMode wrapMode;
         public float length = 1f;
     }
 
-    public sealed class AnimationState : TrackedReference
+    public sealed class AnimationState
     {
         public AnimationClip clip;
         public bool enabled;

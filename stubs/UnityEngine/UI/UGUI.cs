@@ -1,17 +1,10 @@
-// Stand-in for Unity's uGUI (UnityEngine.UI, UnityEngine.EventSystems): Button holds its onClick event and Text its text; nothing is drawn.
+// Stand-in for Unity's uGUI (UnityEngine.UI): Button holds its onClick event and Text its text; nothing is drawn.
 using System;
 using UnityEngine.Events;
 
-namespace UnityEngine.EventSystems
-{
-	public abstract class UIBehaviour : MonoBehaviour { }
-}
-
 namespace UnityEngine.UI
 {
-	public class Selectable : EventSystems.UIBehaviour { }
-
-	public class Button : Selectable
+	public class Button : MonoBehaviour
 	{
 		[Serializable]
 		public class ButtonClickedEvent : UnityEvent { }
@@ -21,11 +14,7 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick { get { return m_OnClick; } }
 	}
 
-	public abstract class Graphic : EventSystems.UIBehaviour { }
-
-	public abstract class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : MonoBehaviour
 	{
 		public string text = "";
 	}
