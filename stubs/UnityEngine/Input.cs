@@ -8,8 +8,6 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> queuedKeys = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
-        static readonly List<Touch> touches = new List<Touch>();
-        static Vector3 mousePos;
 
         // Feeding: a key is down during the next frame.
         public static void PressKey(KeyCode key) { lock (queuedKeys) queuedKeys.Add(key); }
@@ -23,9 +21,10 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-        public static Vector3 mousePosition { get { return mousePos; } }
-        public static int touchCount { get { return touches.Count; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
+        // No mouse or touches are fed: the pointer stays at the origin and no finger is down.
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new System.ArgumentOutOfRangeException("index"); }
     }
 
     public static class Screen
