@@ -389,10 +389,10 @@ public class ConfigManager : MonoBehaviour
     public List<int> GetRoleChangeList(int id)
     {
         RoleChangeList roleChangeList_1 = new RoleChangeList ();
-        // TryGetValue overwrites the out variable with null on a miss, so the preallocated object
-        // is discarded and an unknown id reaches idLists on null.
+        // TryGetValue overwrites the out variable with null on a miss, so an unknown id gets an
+        // empty list: no role to change to.
         roleChangeList.TryGetValue (id, out roleChangeList_1);
-        return roleChangeList_1.idLists;
+        return roleChangeList_1 != null ? roleChangeList_1.idLists : new List<int>();
     }
 
     //get boss talk data
@@ -429,9 +429,11 @@ public class ConfigManager : MonoBehaviour
         if (!string.IsNullOrEmpty(www.error))
         {
             WDebug.WLog(string.Format("Error Message : {0}", www.error));
+            www.Dispose();
             yield break;
         }
 
         ZPStudio.XmlReader.ReadXmlData(www.text, keyName, dictRecord);
+        www.Dispose();
     }
 }

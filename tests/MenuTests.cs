@@ -31,6 +31,7 @@ public class MenuTests
 			.Where(f => typeof(IDictionary).IsAssignableFrom(f.FieldType)).Select(f => (IDictionary)f.GetValue(ConfigManager.Instance)).ToList();
 		Assert.Equal(12, tables.Count);
 		Assert.All(tables, t => Assert.NotEmpty(t));
+		Assert.Empty(ConfigManager.Instance.GetRoleChangeList(0));
 		Assert.Empty(Engine.Exceptions);
 	}
 
