@@ -18,7 +18,7 @@ public class PrefabManager : MonoBehaviour {
 	private Dictionary<int,PrefabInfoData> prefabDicList=new Dictionary<int, PrefabInfoData>();
 	/// <summary>
 	/// Static, so the first lookup on any instance builds the index, and later lookups reuse it
-	/// until the accessor resets the flag.
+	/// until the accessor, Awake or DeleteData resets the flag.
 	/// </summary>
 	static bool isFirstIn=true;
 	
@@ -65,6 +65,7 @@ public class PrefabManager : MonoBehaviour {
     public void Awake()
     {
         instance = this;
+        isFirstIn = true;
     }
 
 	/// <summary>
@@ -97,8 +98,9 @@ public class PrefabManager : MonoBehaviour {
 	public void DeleteData()
 	{
 		this.prefabList.Clear();
-		// The built index is not touched, so lookups still return old entries until it is rebuilt.
+		// The next lookup rebuilds the index, so old entries go and newly recorded ones are found.
 		this.prefabIDList.Clear();
+		isFirstIn=true;
 	}
 
 	/// <summary>

@@ -194,6 +194,23 @@ public class LevelRuleTests
 	}
 
 	[Fact]
+	public void RecordedSceneObjectsAreRebuiltAgainByTheManagersANewSceneMakes()
+	{
+		Play.StartLevel();
+		GameObject manager = Spawn("PrefabManager", Vector3.zero);
+		DoRecord record = Spawn("DoRecord", Vector3.zero).GetComponent<DoRecord>();
+		Assert.True(Play.Until(() => record.GetRemainCount() == 0));
+		Object.Destroy(manager);
+		Object.Destroy(record.gameObject);
+		Play.Wait(0.1f);
+		Spawn("PrefabManager", Vector3.zero);
+		record = Spawn("DoRecord", Vector3.zero).GetComponent<DoRecord>();
+		Assert.True(Play.Until(() => record.GetRemainCount() == 0, 1f));
+		Assert.Equal(2, record.transform.childCount);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void StoryHoldsTheHeroWithoutThePlayPanelUntilItsCutsceneEnds()
 	{
 		PlayerControl hero = Play.StartLevel();
