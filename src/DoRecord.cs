@@ -136,8 +136,10 @@ public class DoRecord : MonoSingleton<DoRecord>
             PrefabInfoData prefabData = PrefabManager.Intance.GetPrefabByPrefabID(loadDatList[i].prefabId);
             if (prefabData == null)
             {
-                // An unknown prefab id stops the whole batch, leaving the record in the list.
-                return;
+                // A record of an unknown prefab id is dropped, so the loops that wait for the list
+                // to empty still end.
+                loadDatList.RemoveAt(i);
+                continue;
             }
 
             GameObject go = null;
@@ -152,7 +154,8 @@ public class DoRecord : MonoSingleton<DoRecord>
             else
             {
                 Debug.LogError("prefab and path is Null   prefabID----:" + prefabData.prefabID);
-                return;
+                loadDatList.RemoveAt(i);
+                continue;
             }
 
             go.transform.parent = transform;

@@ -116,9 +116,9 @@ public class PrefabManager : MonoBehaviour {
 			isFirstIn=false;
 		}
 		
-		// The indexer throws KeyNotFoundException for an unknown ID; entries added after indexing
-		// are not found until isFirstIn is true again.
-		prefabInfo=prefabDicList[prefabid];
+		// An unknown ID gives null; entries added after indexing are not found until isFirstIn is
+		// true again.
+		prefabDicList.TryGetValue(prefabid,out prefabInfo);
 
 		return prefabInfo;
 	}

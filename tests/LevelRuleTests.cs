@@ -210,6 +210,48 @@ public class LevelRuleTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// Records whose prefab cannot be had (an id the manager lacks, an entry with neither path nor object)
+	// are passed over: the first batch, and the later one past the first 550 records, still end.
+	[Fact]
+	public void FirstBatchPassesOverRecordsWithoutAPrefabAndEnds()
+	{
+		DoRecord record = Records(7, 99, 8);
+		Assert.True(Play.Until(() => record.GetRemainCount() == 0, 1f), "the first batch did not end");
+		Assert.Equal(1, record.transform.childCount);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void LaterBatchPassesOverRecordsWithoutAPrefabAndEnds()
+	{
+		DoRecord record = Records(Enumerable.Repeat(7, 550).Concat(new[] { 99, 8, 7 }).ToArray());
+		Assert.True(InTime(() => Play.Until(() => record.transform.childCount == 551, 1f)), "the later batch did not end");
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// In a level, the prefab manager (with an entry 8 of neither path nor object) and a DoRecord made as
+	// the level's scene holds it, with a childless record of each prefab id.
+	static DoRecord Records(params int[] prefabIds)
+	{
+		Play.StartLevel();
+		Spawn("PrefabManager", Vector3.zero).GetComponent<PrefabManager>().prefabList.Add(new PrefabInfoData { prefabID = 8 });
+		var go = new GameObject("DoRecord");
+		go.SetActive(false);
+		DoRecord record = go.AddComponent<DoRecord>();
+		record.recordDataList.AddRange(prefabIds.Select((id, i) => new RecordData { prefabId = id, prefabUid = i }));
+		go.SetActive(true);
+		return record;
+	}
+
+	// Runs the frames on a thread of their own, so that a frame that never ends fails the test instead of hanging it.
+	static bool InTime(System.Func<bool> frames)
+	{
+		bool done = false;
+		var thread = new System.Threading.Thread(() => done = frames()) { IsBackground = true };
+		thread.Start();
+		return thread.Join(20000) && done;
+	}
+
 	[Fact]
 	public void StoryHoldsTheHeroWithoutThePlayPanelUntilItsCutsceneEnds()
 	{
