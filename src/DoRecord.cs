@@ -219,6 +219,10 @@ public class DoRecord : MonoSingleton<DoRecord>
         for (int i = 0; i < recordDataList.Count; i++)
         {
             PrefabInfoData prefabData = PrefabManager.Intance.GetPrefabByPrefabID(recordDataList[i].prefabId);
+            if (prefabData == null)
+            {
+                continue;
+            }
 
             GameObject go = null;
             if (!string.IsNullOrEmpty(prefabData.prefabPath))
@@ -281,8 +285,8 @@ public class DoRecord : MonoSingleton<DoRecord>
                     return;
                 }
             }
-            Debug.LogError("加载ID没有重复项");
         }
+        Debug.LogError("加载ID没有重复项");
     }
 
     private void DivisionRecodList()
