@@ -175,6 +175,7 @@ public class TextureTool : MonoBehaviour {
 							WDebug.WLog("WWW www Error ");
 						}
 					}
+					www.Dispose();
 					// On failure listeners get null and the entry stays textureless, so it is
 					// retried when a listener next registers.
 					dataVO.SendCallback(texture);
