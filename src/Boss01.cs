@@ -197,8 +197,8 @@ public class Boss01 : BossBase
     {
         if(col.gameObject.CompareTag("Wall"))
         {
-            // Only contacts farther from the boss's position than the collider radius set a
-            // direction and lead to a turn; closer contacts are ignored.
+            // Only contacts farther from the boss's position than the collider radius, on the side
+            // it faces, lead to a turn; closer contacts are ignored.
             float radius = bossCollider.radius;
             foreach(ContactPoint cp in col.contacts)
             {
@@ -208,13 +208,12 @@ public class Boss01 : BossBase
                 {
                     if(cp.point.x>tr.position.x)
                     {
-                        direction = -1;
+                        if(direction==1) OnTurn();
                     }
                     else if(cp.point.x<tr.position.x)
                     {
-                        direction = 1;
+                        if(direction==-1) OnTurn();
                     }
-                    OnTurn();
                 }
             }
         }

@@ -172,17 +172,17 @@ public class Boss04 : BossBase
                 var scale = (item.point - tr.position).magnitude;
                 if (scale > capsuleRadius)
                 {
+                    // Turns only when the wall lies on the side the boss faces.
                     if (item.point.x > tr.position.x)
                     {
                         //右墙
-                        direction = -1;
+                        if (direction == 1) OnTurn();
                     }
                     else if (item.point.x < tr.position.x)
                     {
                         //左墙
-                        direction = 1;
+                        if (direction == -1) OnTurn();
                     }
-                    OnTurn();
                 }
             }
 

@@ -133,6 +133,32 @@ public class LevelScreenTests
 		Assert.Empty(Engine.Exceptions);
 	}
 
+	// The boss runs into a wall 4 units to its right, past its capsule's radius.
+	static void HitWallOnTheRight(BossBase boss)
+	{
+		var wall = new GameObject("Wall") { tag = "Wall" }.AddComponent<BoxCollider>();
+		var contact = new[] { new ContactPoint { point = boss.transform.position + Vector3.right * 4 } };
+		boss.SendMessage("OnCollisionEnter", new Collision { collider = wall, contacts = contact }, SendMessageOptions.RequireReceiver);
+	}
+
+	[Fact]
+	public void BossesFacingAWallTheyRunIntoTurnAwayFromIt()
+	{
+		Boss01 boss = null;
+		Boss04 snowman = null;
+		Play.StartLevel(4, () => { boss = BossArena(); snowman = Spawn("Snowman", new Vector3(-40, 20, 0)).GetComponent<Boss04>(); });
+		snowman.GetComponentInChildren<Animator>().Play("Walk"); // the snowman turns only while walking
+		Play.Wait(0.1f);
+		foreach (BossBase b in new BossBase[] { boss, snowman }) {
+			Assert.Equal(1, b.direction);
+			HitWallOnTheRight(b);
+			Assert.Equal(-1, b.direction);
+			HitWallOnTheRight(b);
+			Assert.Equal(-1, b.direction);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
 	[Fact]
 	public void DeathOpensTheDeathScreenAndTheFreeReviveRaisesTheHeroAtTheCheckpoint()
 	{
