@@ -421,8 +421,8 @@ public class BossBase : MonoBehaviour
     }
 
     /// <summary>
-    /// A stomp always bounces the player, but deals damage only when the previous hit's flash has
-    /// ended.
+    /// A stomp always bounces the player, but deals damage only while the boss has hp left and the
+    /// previous hit's flash has ended.
     /// </summary>
     public void OnStepHit()
     {
@@ -432,7 +432,7 @@ public class BossBase : MonoBehaviour
         }
 
         //如果boss血量大于0，那么弹起来，否则不弹起来
-        if (hurtFlashTime < 0)
+        if (hurtFlashTime < 0 && att.hp > 0)
         {
             BeHurt(false);
         }
@@ -470,7 +470,7 @@ public class BossBase : MonoBehaviour
         }
 
         //如果boss血量大于0，那么被击飞，否则不被击飞
-        if (hurtFlashTime < 0)
+        if (hurtFlashTime < 0 && att.hp > 0)
         {
             BeHurt(true);
         }

@@ -160,6 +160,25 @@ public class LevelScreenTests
 	}
 
 	[Fact]
+	public void AHitOnABossDyingFromAKnockbackDoesNotKillItTwice()
+	{
+		Boss01 boss = null;
+		PlayerControl hero = Play.StartLevel(4, () => boss = BossArena());
+		boss.backTime = 2;
+		boss.drop.coinCnt = 1;
+		boss.drop.coinPrefab = ((GameObject)Resources.Load("LevelObjects")).transform.Find("Coin").gameObject;
+		Stomp(hero, boss, 2);
+		Play.Wait(2.1f);
+		hero.ApplyAttack();
+		Enter(boss.trigger, hero);
+		Play.Wait(0.5f);
+		Enter(boss.trigger, hero);
+		Assert.True(Play.Until(() => Play.Shown("game_COMPLETE"), 30));
+		Assert.Equal(1, TakeAll<CoinControl>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void DeathOpensTheDeathScreenAndTheFreeReviveRaisesTheHeroAtTheCheckpoint()
 	{
 		PlayerControl hero = Play.StartLevel();
