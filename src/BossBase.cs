@@ -272,9 +272,10 @@ public class BossBase : MonoBehaviour
 
         RaycastHit hit;
 
-        // Bottom sphere centre of the capsule; with height 4 it sits 2 below the collider centre.
-        Vector3 point0 = transform.position + bossCollider.center + (Vector3.up * (-bossCollider.height * 0.5f));
-        Vector3 point1 = point0 + (Vector3.up * bossCollider.height);
+        // Bottom sphere centre of the capsule; with height 4 and radius 1 it sits 1 below the
+        // collider centre.
+        Vector3 point0 = transform.position + bossCollider.center + (Vector3.up * (-bossCollider.height * 0.5f + bossCollider.radius));
+        Vector3 point1 = point0 + (Vector3.up * (bossCollider.height - 2 * bossCollider.radius));
 
         if (Physics.CapsuleCast(point0, point1, bossCollider.radius, Vector3.down, out hit, 10f))
         {
@@ -347,7 +348,8 @@ public class BossBase : MonoBehaviour
             if ((animatorInfo.IsTag("Dead") && animatorInfo.normalizedTime > 0.8f) ||
                 deadFadeTime < 0)
             {
-                if (!TmpRecordMgr.Instance.isBoos)
+                // The hidden monster marks that this has run once.
+                if (!TmpRecordMgr.Instance.isBoos && monster.activeSelf)
                 {
                     monster.SetActive(false);
 
@@ -753,6 +755,7 @@ public class BossBase : MonoBehaviour
 
     public virtual void OnDestroy()
     {
+        PlayerControl.gameStartOverEvent -= HandleBossEvent;
         UIManager.instance.ResetBossUI();
     }
 
