@@ -250,10 +250,10 @@ public class Monster : MonoBehaviour
         {
             if (info.IsTag("Dead") || isDead)
             {
-                if (info.normalizedTime > 0.8f)
+                if (info.normalizedTime > 0.8f && monster.activeSelf)
                 {
-                    // Runs every step after 80 percent, so CreateBigCoin runs again each step
-                    // until the object is destroyed.
+                    // Runs once after 80 percent: the hidden model keeps CreateBigCoin from
+                    // running again.
                     monster.SetActive(false);
                     //射出大金币
                     CreateBigCoin();
@@ -642,16 +642,17 @@ public class Monster : MonoBehaviour
     {
         transform.position = startPosition;
         gameObject.SetActive(true);
+        monster.SetActive(true);
         animator.SetBool(deadHash, false);
         animator.Play(walkHash);
         trigger.enabled = true;
         triggerAttack.enabled = true;
         GetComponent<Collider>().enabled = true;
         mRigidbody.isKinematic = false;
-        // Restores the death fade time but not hp, so after a reset one hit kills unless SetHp is
-        // called.
+        // Restores the death fade time and full hp.
         deadFadeTime = 10f;
         isDead = false;
+        hp = maxHP;
     }
 
     public void SetHp(int val)

@@ -113,6 +113,30 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void KilledMonsterDropsOneBigCoinAndAResetBringsItBackWhole()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Monster monster = Spawn("Monster", hero.transform.position + Vector3.right * 3).GetComponent<Monster>();
+		GameObject model = monster.transform.Find("Model").gameObject;
+		monster.monster = model;
+		monster.SetHp(2);
+		Play.Wait(0.6f);
+		Enter(monster.trigger, hero);
+		Play.Wait(5.1f);
+		Enter(monster.trigger, hero);
+		Play.Wait(2f);
+		Assert.False(model.activeSelf);
+		Assert.Equal(1, TakeAll<CoinControl>());
+
+		monster.ResetState();
+		Assert.True(model.activeSelf);
+		Play.Wait(0.1f);
+		Enter(monster.trigger, hero);
+		Assert.Equal(1, Stat.Enemy);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void PickedCoinAddsCoinsAndScoreAndAMagnetPropStartsTheMagnet()
 	{
 		PlayerControl hero = Play.StartLevel();
