@@ -134,6 +134,8 @@ public class MonsterShootControl : MonsterBase
 	public void ShootDead()
 	{
 		// 判定该怪物死亡
+		// A dead monster fires no pending shot.
+		StopCoroutine("DelayMonsterAttack");
 		StartCoroutine(ShootDeadAni());
 	}
 
@@ -145,7 +147,7 @@ public class MonsterShootControl : MonsterBase
 		isHutring = true;
 		// 判定是否需要中断
 		CheckMonsterHurtBreak();
-		// Death is checked after the interrupt, so a lethal hit also cancels any pending shot.
+		// A lethal hit cancels any pending shot in ShootDead, with or without the interrupt.
 		if (MonsterHP <= 0) { ShootDead(); }
 		yield return new WaitForSeconds(0.5f);
 		shootMonsterAni.SetBool(monsterHurtHash, false);

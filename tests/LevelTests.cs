@@ -137,6 +137,19 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ShooterStompedDuringItsWindUpFiresNoBullet()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("Shooter", hero.transform.position + Vector3.right * 5);
+		Play.Wait(1.5f);
+		Enter(Object.FindObjectOfType<MonsterShootControl>().transform.Find("Trigger"), hero);
+		Assert.True(hero.isBounce);
+		Play.Wait(2f);
+		Assert.Equal(0, TakeAll<MonsterBullet>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void PickedCoinAddsCoinsAndScoreAndAMagnetPropStartsTheMagnet()
 	{
 		PlayerControl hero = Play.StartLevel();
