@@ -75,6 +75,8 @@ public class HelperControl : MonoBehaviour {
     /// 是否在攻击
     /// </summary>
     private bool isAttacking;
+    // Set while AnimatorHelper plays, so each cycle starts one attack.
+    private bool isAttackPlaying;
     /// <summary>
     /// 记录助战角色上次的攻击时间
     /// </summary>
@@ -247,10 +249,10 @@ public class HelperControl : MonoBehaviour {
         AttackCutdown();
         // Fires only when the cooldown has elapsed and an enemy is in range; otherwise isAttacking
         // stays true and the shot waits for the next enemy.
-        if (isAttacking&&isNeedAttack)
+        if (isAttacking&&isNeedAttack&&!isAttackPlaying)
         {
-            // Runs every physics step while both flags hold, so several coroutines can start
-            // before the first one clears isAttacking a second later.
+            // One coroutine per cycle; it clears isAttacking a second later.
+            isAttackPlaying = true;
             StartCoroutine(AnimatorHelper());
         }
     }
@@ -266,6 +268,7 @@ public class HelperControl : MonoBehaviour {
         yield return new WaitForSeconds(1);
         helperAnimator.SetBool(helperAttackHash, false);
         isAttacking = false;
+        isAttackPlaying = false;
     }
 
 
