@@ -84,6 +84,9 @@ public class MonsterChuanChuan : MonsterBase {
     /// </summary>
     private bool isMonsterRecover = false;
 
+    // The inspector's recover time, restored after each regrowth.
+    private float recordRecoverTime;
+
     /// <summary>
     /// 怪物死亡动画
     /// </summary>
@@ -106,6 +109,7 @@ public class MonsterChuanChuan : MonsterBase {
     public override void _Awake()
     {
         base._Awake();
+        recordRecoverTime = monsterRecoverTime;
         InitMonster();
     }
 
@@ -281,9 +285,8 @@ public class MonsterChuanChuan : MonsterBase {
         if (isMonsterDead)
         {
             WDebug.WLog("串串怪死亡");
-            // This assigns the parameter, which hides the field of the same name, so the field is
-            // not changed here.
-            isMonsterDead = true;
+            // The parameter hides the field of the same name, so the field is set through this.
+            this.isMonsterDead = true;
             this.gameObject.SetActive(false);
         }
         else
@@ -305,13 +308,13 @@ public class MonsterChuanChuan : MonsterBase {
         if (isMonsterRecover)
         {
             monsterRecoverTime -= Time.deltaTime;
-            // After 2 s with one segment left, two segments are added, giving a stack of 3; the
-            // timer is then reset to 2 rather than to its inspector value.
+            // After the recover time with one segment left, two segments are added, giving a stack
+            // of 3; the timer is then reset to its inspector value.
             if (monsterRecoverTime <= 0)
             {
                 isMonsterRecover = false;
                 RecoverMonster();
-                monsterRecoverTime = 2;
+                monsterRecoverTime = recordRecoverTime;
             }
         }
     }
