@@ -272,9 +272,10 @@ public class BossBase : MonoBehaviour
 
         RaycastHit hit;
 
-        // Bottom sphere centre of the capsule; with height 4 it sits 2 below the collider centre.
-        Vector3 point0 = transform.position + bossCollider.center + (Vector3.up * (-bossCollider.height * 0.5f));
-        Vector3 point1 = point0 + (Vector3.up * bossCollider.height);
+        // Bottom sphere centre of the capsule; with height 4 and radius 1 it sits 1 below the
+        // collider centre.
+        Vector3 point0 = transform.position + bossCollider.center + (Vector3.up * (-bossCollider.height * 0.5f + bossCollider.radius));
+        Vector3 point1 = point0 + (Vector3.up * (bossCollider.height - 2 * bossCollider.radius));
 
         if (Physics.CapsuleCast(point0, point1, bossCollider.radius, Vector3.down, out hit, 10f))
         {
@@ -347,7 +348,8 @@ public class BossBase : MonoBehaviour
             if ((animatorInfo.IsTag("Dead") && animatorInfo.normalizedTime > 0.8f) ||
                 deadFadeTime < 0)
             {
-                if (!TmpRecordMgr.Instance.isBoos)
+                // The hidden monster marks that this has run once.
+                if (!TmpRecordMgr.Instance.isBoos && monster.activeSelf)
                 {
                     monster.SetActive(false);
 
@@ -421,8 +423,8 @@ public class BossBase : MonoBehaviour
     }
 
     /// <summary>
-    /// A stomp always bounces the player, but deals damage only when the previous hit's flash has
-    /// ended.
+    /// A stomp always bounces the player, but deals damage only while the boss has hp left and the
+    /// previous hit's flash has ended.
     /// </summary>
     public void OnStepHit()
     {
@@ -432,7 +434,7 @@ public class BossBase : MonoBehaviour
         }
 
         //如果boss血量大于0，那么弹起来，否则不弹起来
-        if (hurtFlashTime < 0)
+        if (hurtFlashTime < 0 && att.hp > 0)
         {
             BeHurt(false);
         }
@@ -470,7 +472,7 @@ public class BossBase : MonoBehaviour
         }
 
         //如果boss血量大于0，那么被击飞，否则不被击飞
-        if (hurtFlashTime < 0)
+        if (hurtFlashTime < 0 && att.hp > 0)
         {
             BeHurt(true);
         }
@@ -753,6 +755,7 @@ public class BossBase : MonoBehaviour
 
     public virtual void OnDestroy()
     {
+        PlayerControl.gameStartOverEvent -= HandleBossEvent;
         UIManager.instance.ResetBossUI();
     }
 

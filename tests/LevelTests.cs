@@ -113,6 +113,43 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void KilledMonsterDropsOneBigCoinAndAResetBringsItBackWhole()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Monster monster = Spawn("Monster", hero.transform.position + Vector3.right * 3).GetComponent<Monster>();
+		GameObject model = monster.transform.Find("Model").gameObject;
+		monster.monster = model;
+		monster.SetHp(2);
+		Play.Wait(0.6f);
+		Enter(monster.trigger, hero);
+		Play.Wait(5.1f);
+		Enter(monster.trigger, hero);
+		Play.Wait(2f);
+		Assert.False(model.activeSelf);
+		Assert.Equal(1, TakeAll<CoinControl>());
+
+		monster.ResetState();
+		Assert.True(model.activeSelf);
+		Play.Wait(0.1f);
+		Enter(monster.trigger, hero);
+		Assert.Equal(1, Stat.Enemy);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ShooterStompedDuringItsWindUpFiresNoBullet()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("Shooter", hero.transform.position + Vector3.right * 5);
+		Play.Wait(1.5f);
+		Enter(Object.FindObjectOfType<MonsterShootControl>().transform.Find("Trigger"), hero);
+		Assert.True(hero.isBounce);
+		Play.Wait(2f);
+		Assert.Equal(0, TakeAll<MonsterBullet>());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void PickedCoinAddsCoinsAndScoreAndAMagnetPropStartsTheMagnet()
 	{
 		PlayerControl hero = Play.StartLevel();
