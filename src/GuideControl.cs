@@ -61,7 +61,7 @@ public class GuideControl : MonoBehaviour
 			temp.isInDemo = true;
 
 			if(subType !=GuideType.BossAttack){
-				temp.StartCoroutine("delayInit", 0.5f); 
+				temp.StartCoroutine("delayInit"); 
 			}else{
 				temp.StartCoroutine("delayInit"); 
 			}

@@ -29,7 +29,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName, value);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			// As in Unity, an argument given for a method that takes none starts nothing.
+			if (m == null || value != null && m.GetParameters().Length == 0) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			Coroutine co = StartCoroutine(routine);
 			if (co != null) co.m_MethodName = methodName;
