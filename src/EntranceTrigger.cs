@@ -30,6 +30,10 @@ public class EntranceTrigger : MonoBehaviour {
         CameraControl.self.doFollow = false;
     }
 
+    void OnDestroy() {
+        PlayerControl.gameStartOverEvent -= StartEntrance;
+    }
+
     void StartEntrance() {
         animator.speed = 1;
         GameState.state = eGameState.entrance;

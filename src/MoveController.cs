@@ -110,6 +110,13 @@ public class MoveController : MonoBehaviour
 
 	}
 
+	void OnDestroy()
+	{
+		EasyJoystick.On_JoystickMoveStart -= OnJoystickMoveStart;
+		EasyJoystick.On_JoystickMove -= OnJoystickMove;
+		EasyJoystick.On_JoystickMoveEnd -= OnJoystickMoveEnd;
+	}
+
 	private void OnjoystickTouchStart(MovingJoystick move)
 	{
 		if (PlayPanel.self != null)

@@ -134,6 +134,21 @@ public class LevelScreenTests
 	}
 
 	[Fact]
+	public void ABossEntranceGoneWithItsSceneLeavesTheNextStartRunning()
+	{
+		PlayerControl hero = StartAtCheckpoint();
+		var entrance = new GameObject("Entrance");
+		entrance.AddComponent<Animator>();
+		entrance.AddComponent<EntranceTrigger>();
+		Object.DestroyImmediate(entrance);
+		hero.OnHurt();
+		Assert.True(Play.Until(() => Play.Shown("DieOver3Panel")));
+		Play.Click("DieOver3Panel/all/RePlay");
+		Assert.Equal(eGameState.running, GameState.state);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void DeathOpensTheDeathScreenAndTheFreeReviveRaisesTheHeroAtTheCheckpoint()
 	{
 		PlayerControl hero = Play.StartLevel();

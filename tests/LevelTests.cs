@@ -78,6 +78,21 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AReplacedHerosMoveControllerNoLongerTakesTheJoystick()
+	{
+		Play.StartLevel(1, () => GameRecordUtil.SetRoleLevel(2, 1));
+		MoveController old = MoveController.self;
+		UIManager.instance.ShowPanel("RoleSelectPanel");
+		Play.Wait(0.5f);
+		Play.Click("RoleSelectPanel/Roles/RoleSelectGrid/Coin");
+		EasyJoystick.self.JoystickTouch = new Vector2(50, 0);
+		Play.Wait(0.1f);
+		Assert.True(MoveController.self.isInMove);
+		Assert.False(old.isInMove);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void ThrowSpendsANutAndWithNoneLeftAnAdFillsThemUp()
 	{
 		PlayerControl hero = Play.StartLevel();
