@@ -46,8 +46,10 @@ public class CoinEffect : MonoBehaviour {
     }
     public void Init(bool needMore = false) {
         Vector3 worldPos = Camera.main.WorldToScreenPoint(PlayerControl.self.transform.position);
-        // The viewport result lies in 0–1 and is used directly as the local position.
-        Vector3 localPos = UICamera.currentCamera.ScreenToViewportPoint(worldPos);
+        // Converts through screen space into the UI camera's world space, then into the parent's
+        // space with z flattened to 0.
+        Vector3 localPos = transform.parent.InverseTransformPoint(UICamera.currentCamera.ScreenToWorldPoint(worldPos));
+        localPos.z = 0;
         if(needMore) {
             // The integer Random.Range gives 0–99 on each axis, which spreads several coins apart.
             transform.localPosition = localPos + new Vector3(Random.Range(0, 100), Random.Range(0, 100), 0);

@@ -176,8 +176,7 @@ public class ScoreManager : MonoBehaviour
     Vector3 newPos = new Vector3(0, 0, 0);
         //当play界面没有激活的时候创造fruit 没有意义
         if (!PlayPanel.self.gameObject.activeSelf) return;
-        // obj is shared by all fruit, so a second fruit before the first finishes leaves the first
-        // undestroyed and the callback destroys the newest.
+        // obj is shared by all fruit, so the finish callback destroys the tween's own object, not obj.
         obj = (GameObject)Instantiate(T);
         obj.transform.parent = UIManager.instance.GetPanel("game_running").transform;
         obj.transform.localPosition = newPos;
@@ -229,6 +228,6 @@ public class ScoreManager : MonoBehaviour
     }
 
     private void OnMoveOver() {
-        Destroy(obj);
+        Destroy(UITweener.current.gameObject);
     }
 }

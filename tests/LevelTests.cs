@@ -153,6 +153,36 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void APickedCoinsEffectStartsWhereTheHeroIsOnTheScreen()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("ScoreManager", Vector3.zero);
+		CoinControl coin = Spawn("Coin", hero.transform.position).GetComponent<CoinControl>();
+		CameraControl.self.doFollow = false;
+		Camera.main.transform.position += new Vector3(5, 3, -30);
+		Play.Wait(0.1f);
+		Enter(coin, hero);
+		Vector3 at = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(hero.transform.position));
+		Transform effect = Object.FindObjectOfType<CoinEffect>().transform;
+		Assert.Equal(new Vector3(at.x, at.y, 0), effect.position);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void EachRisingFruitIsGoneWhenItsOwnRiseEnds()
+	{
+		Play.StartLevel();
+		ScoreManager scores = Spawn("ScoreManager", Vector3.zero).GetComponent<ScoreManager>();
+		var fruit = new GameObject("Fruit");
+		scores.CraateFruit(fruit, 1f);
+		Play.Wait(0.5f);
+		scores.CraateFruit(fruit, 1f);
+		Play.Wait(1.5f);
+		Assert.Null(Play.Panel("game_running").transform.Find("Fruit(Clone)"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void BoxHitByTheHeadActsByItsType()
 	{
 		PlayerControl hero = Play.StartLevel();
