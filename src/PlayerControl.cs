@@ -318,7 +318,8 @@ public class PlayerControl : MonoBehaviour
     /// <returns></returns>
     public  int GetMaxHp(bool IsJustRole = false)
     {
-        if (CameraControl.self != null && CameraControl.self.IsTestGame)
+        // A scene started without a config manager has no hero level table; it gets the test game's health.
+        if (ConfigManager.Instance == null || CameraControl.self != null && CameraControl.self.IsTestGame)
         {
             return 3;
         }

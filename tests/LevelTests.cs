@@ -55,6 +55,15 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AHeroWokenInASceneStartedWithoutTheBootObjectsGetsTheTestGamesHealth()
+	{
+		Play.Start(boot: false);
+		var hero = ((GameObject)Object.Instantiate(Resources.Load("prefab/chr/xiongda"))).GetComponent<PlayerControl>();
+		Assert.Equal(6, hero.RealHP);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void HeroWalksJumpsAndIsThrownByABouncePad()
 	{
 		PlayerControl hero = Play.StartLevel();

@@ -1,6 +1,6 @@
 // Starts the game in this process as the host does (Resources/Boot.prefab, then frames), each start a new
 // run of the player: the engine emptied, the game's static state as a new process has it, and a save folder
-// of the test's own unless a restart keeps the last one.
+// of the test's own unless a restart keeps the last one; without the boot objects, a scene started on its own.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ static class Play
 {
 	public static string SaveFolder { get; private set; }
 
-	public static void Start(bool keepSave = false)
+	public static void Start(bool keepSave = false, bool boot = true)
 	{
 		Application.Quit();
 		Engine.Reset();
@@ -25,6 +25,7 @@ static class Play
 		PaymentSDK.AnswerPaid = false;
 		if (!keepSave || SaveFolder == null) SaveFolder = Directory.CreateTempSubdirectory("save").FullName;
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", SaveFolder);
+		if (!boot) return;
 		UnityEngine.Object.Instantiate(Resources.Load("Boot")).name = "Boot";
 		Assert.True(Until(() => UIManager.instance.IsPanelActive("LogoMAIN")), "the logo screen did not come");
 	}
