@@ -71,7 +71,7 @@ public class Crow : MonoBehaviour
     IEnumerator waitForTime()
     {
         yield return new WaitForSeconds(waittime);
-        if (!body.activeSelf || !animation.isPlaying && isFlyin && flag)
+        if ((!body.activeSelf || !animation.isPlaying && isFlyin) && flag)
         {
             body.SetActive(true);
             GameTools.PlayEff(GetComponent<AudioSource>(), outSound);

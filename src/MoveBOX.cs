@@ -164,7 +164,7 @@ public class MoveBOX : MonoBehaviour
 			case BoxArray.左下:
 				for (int i = 1; i < boxChilds.Length; i++)
 				{
-					boxChilds[i].localPosition = new Vector3(firstBoxPosition.x + i * boxSize.x / 2, firstBoxPosition.y - i * boxSize.x / 2, 0);
+					boxChilds[i].localPosition = new Vector3(firstBoxPosition.x - i * boxSize.x / 2, firstBoxPosition.y - i * boxSize.x / 2, 0);
 				}
 				break;
 			case BoxArray.右上:

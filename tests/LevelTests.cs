@@ -240,6 +240,35 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void LeftDownBoxesAreLaidOutLeftAndDownOfTheFirst()
+	{
+		Play.StartLevel();
+		Transform boxes = Spawn("MoveBox", Vector3.zero).transform;
+		Assert.Equal(new Vector3(-1, -1, 0), boxes.Find("2").localPosition);
+		Assert.Equal(new Vector3(-2, -2, 0), boxes.Find("3").localPosition);
+	}
+
+	[Fact]
+	public void AHiddenCrowStaysHiddenWhileTheHeroIsBackInsideAndReturnsWhenItLeaves()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Transform crow = Spawn("Crow", hero.transform.position).transform;
+		GameObject body = crow.Find("Body").gameObject;
+		Enter(crow.Find("In"), hero);
+		Play.Wait(1.5f);
+		Assert.False(body.activeSelf);
+		Enter(crow.Find("Out"), hero, "OnTriggerExit");
+		Play.Wait(1f);
+		Enter(crow.Find("In"), hero);
+		Play.Wait(3f);
+		Assert.False(body.activeSelf);
+		Enter(crow.Find("Out"), hero, "OnTriggerExit");
+		Play.Wait(3.5f);
+		Assert.True(body.activeSelf);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void HelperPropCallsAHelperWhoFollowsTheHero()
 	{
 		PlayerControl hero = Play.StartLevel();
