@@ -60,6 +60,8 @@ public class FallenStone : MonoBehaviour
 
     public void ResetState()
     {
+        // A pending delay would otherwise start the reset stone falling.
+        StopAllCoroutines();
         transform.position = start.position;
         isActive = false;
     }

@@ -45,6 +45,8 @@ public class FloatStone : MonoBehaviour
 
     void ResetState()
     {
+        // A running OnPlay would otherwise hide the reset stone.
+        StopAllCoroutines();
         gameObject.SetActive(true);
         isTrigger = false;
     }

@@ -82,6 +82,7 @@ public class ThrowItem : MonoBehaviour
     /// Fuse in seconds; the item explodes when this runs out even if it hits nothing.
     /// </summary>
     public float destroyTime = 5;
+    bool exploded;
 
 	void Update ()
 	{
@@ -93,8 +94,11 @@ public class ThrowItem : MonoBehaviour
 
 	void DestroySelf ()
 	{
-		// Destroy takes effect at the end of the frame, so the position is still valid for the
-		// blast below.
+		// Destroy takes effect at the end of the frame, so a second trigger or the fuse in the same
+		// frame would blast again; the position is still valid for the blast below.
+		if (exploded)
+			return;
+		exploded = true;
 		Destroy (gameObject);
 		NGUITools.PlaySound (directSound, GameRecordUtil.EffectVolumn);
 		Instantiate (explodeFx, transform.position, Quaternion.identity);

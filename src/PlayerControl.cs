@@ -747,10 +747,12 @@ public class PlayerControl : MonoBehaviour
 
     void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Space))
         {
             SetPlayerGod();
         }
+#endif
 
         if (dontmove)
         {
@@ -920,7 +922,7 @@ public class PlayerControl : MonoBehaviour
             }
             attackEmitter.Emit();
         }
-        else if (GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == manAttackSound)
+        else if (GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == bearAttackSound)
         {
             GetComponent<AudioSource>().Stop();
             GetComponent<AudioSource>().clip = null;

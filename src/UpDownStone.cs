@@ -45,7 +45,7 @@ public class UpDownStone : MonoBehaviour
 		}
 		else
 		{
-			if (distance < 3)
+			if (distance >= 3)
 			{
 				doFall = true;
 			}
