@@ -318,7 +318,8 @@ public class PlayerControl : MonoBehaviour
     /// <returns></returns>
     public  int GetMaxHp(bool IsJustRole = false)
     {
-        if (CameraControl.self != null && CameraControl.self.IsTestGame)
+        // A scene started without a config manager has no hero level table; it gets the test game's health.
+        if (ConfigManager.Instance == null || CameraControl.self != null && CameraControl.self.IsTestGame)
         {
             return 3;
         }
@@ -746,10 +747,12 @@ public class PlayerControl : MonoBehaviour
 
     void Update()
     {
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Space))
         {
             SetPlayerGod();
         }
+#endif
 
         if (dontmove)
         {
@@ -919,7 +922,7 @@ public class PlayerControl : MonoBehaviour
             }
             attackEmitter.Emit();
         }
-        else if (GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == manAttackSound)
+        else if (GetComponent<AudioSource>().isPlaying && GetComponent<AudioSource>().clip == bearAttackSound)
         {
             GetComponent<AudioSource>().Stop();
             GetComponent<AudioSource>().clip = null;

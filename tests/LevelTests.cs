@@ -55,6 +55,15 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void AHeroWokenInASceneStartedWithoutTheBootObjectsGetsTheTestGamesHealth()
+	{
+		Play.Start(boot: false);
+		var hero = ((GameObject)Object.Instantiate(Resources.Load("prefab/chr/xiongda"))).GetComponent<PlayerControl>();
+		Assert.Equal(6, hero.RealHP);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void HeroWalksJumpsAndIsThrownByABouncePad()
 	{
 		PlayerControl hero = Play.StartLevel();
@@ -74,6 +83,21 @@ public class LevelTests
 		Touch(hero, Spawn("BouncePad", hero.transform.position).transform, hero.transform.position);
 		Play.Wait(0.25f);
 		Assert.True(hero.transform.position.y > y + 5);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AReplacedHerosMoveControllerNoLongerTakesTheJoystick()
+	{
+		Play.StartLevel(1, () => GameRecordUtil.SetRoleLevel(2, 1));
+		MoveController old = MoveController.self;
+		UIManager.instance.ShowPanel("RoleSelectPanel");
+		Play.Wait(0.5f);
+		Play.Click("RoleSelectPanel/Roles/RoleSelectGrid/Coin");
+		EasyJoystick.self.JoystickTouch = new Vector2(50, 0);
+		Play.Wait(0.1f);
+		Assert.True(MoveController.self.isInMove);
+		Assert.False(old.isInMove);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -175,6 +199,36 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void APickedCoinsEffectStartsWhereTheHeroIsOnTheScreen()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Spawn("ScoreManager", Vector3.zero);
+		CoinControl coin = Spawn("Coin", hero.transform.position).GetComponent<CoinControl>();
+		CameraControl.self.doFollow = false;
+		Camera.main.transform.position += new Vector3(5, 3, -30);
+		Play.Wait(0.1f);
+		Enter(coin, hero);
+		Vector3 at = UICamera.currentCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(hero.transform.position));
+		Transform effect = Object.FindObjectOfType<CoinEffect>().transform;
+		Assert.Equal(new Vector3(at.x, at.y, 0), effect.position);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void EachRisingFruitIsGoneWhenItsOwnRiseEnds()
+	{
+		Play.StartLevel();
+		ScoreManager scores = Spawn("ScoreManager", Vector3.zero).GetComponent<ScoreManager>();
+		var fruit = new GameObject("Fruit");
+		scores.CraateFruit(fruit, 1f);
+		Play.Wait(0.5f);
+		scores.CraateFruit(fruit, 1f);
+		Play.Wait(1.5f);
+		Assert.Null(Play.Panel("game_running").transform.Find("Fruit(Clone)"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void BoxHitByTheHeadActsByItsType()
 	{
 		PlayerControl hero = Play.StartLevel();
@@ -219,6 +273,35 @@ public class LevelTests
 		Enter(deadly, hero);
 		Assert.True(hero.isXiongdaDead);
 		Assert.Equal(eGameState.dead, GameState.state);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void LeftDownBoxesAreLaidOutLeftAndDownOfTheFirst()
+	{
+		Play.StartLevel();
+		Transform boxes = Spawn("MoveBox", Vector3.zero).transform;
+		Assert.Equal(new Vector3(-1, -1, 0), boxes.Find("2").localPosition);
+		Assert.Equal(new Vector3(-2, -2, 0), boxes.Find("3").localPosition);
+	}
+
+	[Fact]
+	public void AHiddenCrowStaysHiddenWhileTheHeroIsBackInsideAndReturnsWhenItLeaves()
+	{
+		PlayerControl hero = Play.StartLevel();
+		Transform crow = Spawn("Crow", hero.transform.position).transform;
+		GameObject body = crow.Find("Body").gameObject;
+		Enter(crow.Find("In"), hero);
+		Play.Wait(1.5f);
+		Assert.False(body.activeSelf);
+		Enter(crow.Find("Out"), hero, "OnTriggerExit");
+		Play.Wait(1f);
+		Enter(crow.Find("In"), hero);
+		Play.Wait(3f);
+		Assert.False(body.activeSelf);
+		Enter(crow.Find("Out"), hero, "OnTriggerExit");
+		Play.Wait(3.5f);
+		Assert.True(body.activeSelf);
 		Assert.Empty(Engine.Exceptions);
 	}
 
