@@ -235,11 +235,15 @@ public class DieOverPanel2 : MonoBehaviour
         musicManager.self.onClickBtn();
         if (GameDefine.DeadContinue == 0)
         {
-            PaymentManager.Instance.StartPayment(ChargeID.RoleRevive, null, null, null);
+            // On a paid answer this panel closes and the play UI is refreshed; PaymentHandle raises
+            // the hero.
+            PaymentManager.Instance.StartPayment(ChargeID.RoleRevive, null, null, () => { gameObject.SetActive(false); PlayPanel.self.UpdateUI(); });
         }
         else if (GameRecordUtil.CostCurrency(UICurrencyType.Diamond, GameDefine.DeadCost, UICurrencyType.DeadRelive))
         {
+            gameObject.SetActive(false);
             PlayerControl.self.Resurrect();
+            PlayPanel.self.UpdateUI();
         }
         else
         {

@@ -190,6 +190,39 @@ public class LevelScreenTests
 	}
 
 	[Fact]
+	public void ContinueRevivesForAPaidChargeOrDiamondsAndClosesTheDeathScreenAndUnpaidGrantsNothing()
+	{
+		PlayerControl hero = StartAtCheckpoint();
+		Die(hero, "DieOver3Panel");
+		Play.Click("DieOver3Panel/all/RePlay");
+		Die(hero, "DieOver3Panel");
+		PaymentSDK.AnswerPaid = true;
+		Play.Click("DieOver3Panel/all/Continue");
+		Assert.False(hero.isXiongdaDead);
+		Assert.False(Play.Shown("DieOver3Panel"));
+		Assert.True(Play.Shown("game_running"));
+		Assert.Equal(1, TmpRecordMgr.Instance.ReliveCount);
+
+		PaymentSDK.AnswerPaid = false;
+		GameDefine.DeadContinue = PayMethod.Diamond;
+		GameDefine.DeadCost = 10;
+		GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 10);
+		Die(hero, "DieOver3Panel");
+		Play.Click("DieOver3Panel/all/Continue");
+		Assert.False(hero.isXiongdaDead);
+		Assert.Equal(0, Play.Diamonds);
+		Assert.False(Play.Shown("DieOver3Panel"));
+		Assert.True(Play.Shown("game_running"));
+
+		GameDefine.DeadContinue = 0;
+		Die(hero, "DieOver3Panel");
+		Play.Click("DieOver3Panel/all/Continue");
+		Assert.True(hero.isXiongdaDead);
+		Assert.True(Play.Shown("Panel_MISSION_New"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void StrongRolesDeathScreenRevivesByTheSameTableAndItsCountdownGivesWayToTheOther()
 	{
 		PlayerControl hero = StartAtCheckpoint(2);
