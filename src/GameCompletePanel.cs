@@ -271,7 +271,7 @@ public class GameCompletePanel : MonoBehaviour {
 			UIManager.instance.Back2MainUI ("Panel_MISSION_New");
 		} else {
 			//推进到boss关
-			if (scname == "stage5-5boss") {
+			if (scname == "stage7-5boss") {
 				//七大洲结束
 				UIManager.instance.Back2MainUI ("Panel_MISSION_New");
 				return;

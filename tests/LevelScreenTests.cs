@@ -350,6 +350,24 @@ public class LevelScreenTests
 	}
 
 	[Fact]
+	public void NextAfterTheFifthContinentsBossGoesOnAndAfterTheLastBossEndsAtTheMissions()
+	{
+		PlayerControl hero = Play.StartLevel(30, () => GameRecordUtil.SetMissionOpen(31));
+		Reach(hero);
+		Assert.True(Play.Until(() => Active("game_COMPLETE/center/Buttons")));
+		Play.Click("game_COMPLETE/center/Buttons/Next");
+		Assert.Equal(31, TmpRecordMgr.Instance.CurrentMission);
+
+		hero = Play.StartLevel(40);
+		Reach(hero);
+		Assert.True(Play.Until(() => Active("game_COMPLETE/center/Buttons")));
+		Play.Click("game_COMPLETE/center/Buttons/Next");
+		Assert.True(Play.Until(() => Play.Shown("Panel_MISSION_New")));
+		Assert.Equal(40, TmpRecordMgr.Instance.CurrentMission);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
 	public void TransformingIntoAnOwnedRoleSwapsTheHeroInPlaceKeepingItsHealth()
 	{
 		BianshenSelect stand = null;
