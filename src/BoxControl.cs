@@ -146,20 +146,20 @@ public class BoxControl : MonoBehaviour
 
     void CalculateAward()
     {
-        // num is 0 to 99. The loop stops at the first running total that is at least num and
-        // returns that index. So num 0 gives index 0, num 1 to 25 gives index 1, and num 26 to 40
-        // gives index 2. Totals past the last weight fall back to index 0.
+        // num is 0 to 99. The loop adds each weight and stops at the first running total above
+        // num, returning that index. So num 0 to 24 gives index 0, num 25 to 39 gives index 1, and
+        // num 40 to 54 gives index 2. Totals past the last weight fall back to index 0.
         int num = Random.Range(0, 100);
         float value = 0;
 
         int i = 0;
         for (i = 0; i < probabilitys.Length; i++)
         {
-            if (num <= value)
+            value += probabilitys[i];
+            if (num < value)
             {
                 break;
             }
-            value += probabilitys[i];
         }
         if (i == probabilitys.Length)
         {

@@ -212,6 +212,20 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ChestRollsPickEachAwardAtItsWeight()
+	{
+		EnterMainMenu();
+		Play.Click("PublicMenuPanel/Box");
+		BoxControl box = Play.Panel("BoxOpenPanel").GetComponentInChildren<BoxControl>();
+		MethodInfo roll = typeof(BoxControl).GetMethod("CalculateAward", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo award = typeof(BoxControl).GetField("targetAward", BindingFlags.NonPublic | BindingFlags.Instance);
+		int[] count = new int[7];
+		for (int i = 0; i < 10000; i++) { roll.Invoke(box, null); count[(int)award.GetValue(box)]++; }
+		float[] weight = { 25, 15, 15, 25, 10, 5, 5 };
+		for (int i = 0; i < 7; i++) Assert.InRange(count[i] / 100f, weight[i] - 3, weight[i] + 3);
+	}
+
+	[Fact]
 	public void RedEnvelopeFliesByAndGivesADiamond()
 	{
 		EnterMainMenu();
