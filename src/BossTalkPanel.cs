@@ -68,9 +68,8 @@ public class BossTalkPanel : MonoBehaviour {
         {
             return;
         }
-        // fixedDeltaTime is used even though this runs in Update, so the countdown follows the
-        // fixed step rather than real frame time.
-        showTime -= Time.fixedDeltaTime;
+        // deltaTime is used because this runs in Update, so the countdown follows the frame time.
+        showTime -= Time.deltaTime;
         if (showTime < 0)
         {
             if (isBossEnd

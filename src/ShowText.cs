@@ -21,9 +21,8 @@ public class ShowText : MonoBehaviour
 
     void Update()
     {
-        // Counts down by the fixed step and not by the frame time, so the speed follows the frame
-        // rate.
-        mInterval -= Time.fixedDeltaTime;
+        // Counts down by the frame time, so the speed does not follow the frame rate.
+        mInterval -= Time.deltaTime;
         if (mInterval < 0 && text != null && !isShowEnd)
         {
             if (index < text.Length)
