@@ -32,6 +32,7 @@ public class DieUpdatePanel : MonoBehaviour
     public GameObject btn1, DaShengGiftObj;
     public UILabel UpdateHintText;
     public int curUseLevel;
+    int curUseRole;
     [HideInInspector]
     public GameObject preWindow;
     bool isFirstUpdate;
@@ -114,6 +115,7 @@ public class DieUpdatePanel : MonoBehaviour
     void OnLightStay()
     {
         ComeinLight.SetActive(false);
+        StayLight.SetActive(true);
 
     }
 
@@ -121,7 +123,7 @@ public class DieUpdatePanel : MonoBehaviour
     {
         StayLight.SetActive(false);
         ComeinLight.SetActive(true);
-        // After 0.5 s the entry light is switched off; StayLight is not turned back on here.
+        // After 0.5 s the entry light is switched off and the stay light comes on.
         Invoke("OnLightStay", 0.5f);
     }
 
@@ -143,14 +145,15 @@ public class DieUpdatePanel : MonoBehaviour
 
             btn1.SetActive(false);
         }
-        // Plays the upgrade effect only when the level went up since the last refresh; toggling
-        // off then on restarts it.
-        if (curUseLevel < level)
+        // Plays the upgrade effect only when the same role's level went up since the last refresh;
+        // toggling off then on restarts it.
+        if (curUseLevel < level && curUseRole == GameRecordUtil.GetInt("RoleID"))
         {
             updateEffect.SetActive(false);
             updateEffect.SetActive(true);
         }
         curUseLevel = level;
+        curUseRole = GameRecordUtil.GetInt("RoleID");
         HeroLevelConfig cfg = ConfigManager.Instance.GetHeroLevelConfig(level + 1);
         WDebug.WLog("roleID:::::::"+roleID+"level:::"+level);
         if (cfg != null)
