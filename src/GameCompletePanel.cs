@@ -318,6 +318,7 @@ public class GameCompletePanel : MonoBehaviour {
 	float frameTime;
 	bool isLoopShake;
 	public bool isfullScrrenShake;
+	Vector3 shakePos;
 
 	public void Next (){
 		if (timeArea.activeSelf) {
@@ -386,6 +387,7 @@ public class GameCompletePanel : MonoBehaviour {
 		}
 		
 		isfullScrrenShake = true;
+		shakePos = transform.localPosition;
 		fullScreenShakeTime = duration;
 		isLoopShake = isLoop;
 	}
@@ -440,6 +442,7 @@ public class GameCompletePanel : MonoBehaviour {
 		fullScreenShakeTime = 0;
 		frameTime = 0;
 		isLoopShake = false;
+		transform.localPosition = shakePos;
 		UICamera.currentCamera.rect = new Rect (0, 0, 1, 1);
 	}
 
