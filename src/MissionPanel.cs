@@ -71,6 +71,7 @@ public class MissionPanel : MonoBehaviour
         self = this;
         leftOrRight[0].SetActive(false);
         leftOrRight[1].SetActive(true);
+        Viewwidth = levelScroll.GetComponent<UIPanel>().baseClipRegion.z;
         TP = AppearConEff.center.GetComponent<TweenPosition>();
         animCurv = TP.animationCurve;
         for (int i = 0; i < eggs.Length; i++)
@@ -176,8 +177,7 @@ public class MissionPanel : MonoBehaviour
         }
         if (AppearConEff.title != null)
         {
-            // This sets the title rotation from the left tween's start value, not the title's own.
-            AppearConEff.title.transform.localRotation = Quaternion.Euler(AppearEff.left.from);
+            AppearConEff.title.transform.localRotation = Quaternion.Euler(AppearEff.title.from);
         }
     }
     /// <summary>
@@ -209,9 +209,12 @@ public class MissionPanel : MonoBehaviour
             tget.callWhenFinished = "MoveEnd1";
             tget.eventReceiver = this.gameObject;
         }
-        // MoveEnd1 is also called right away, so the center tween does not wait for the top tween;
-        // the finish callback then starts it a second time.
-        MoveEnd1();
+        else
+        {
+            // Without a top tween the center slides in at once; otherwise the top tween's finish
+            // starts it.
+            MoveEnd1();
+        }
     }
     public void MoveEnd1()
     {
@@ -373,7 +376,6 @@ public class MissionPanel : MonoBehaviour
         // while its summed x lies inside it.
         ShowMindis = levelScroll.transform.localPosition.x - levelScroll.panel.baseClipRegion.z / 2f;
         ShowMaxdis = levelScroll.transform.localPosition.x + levelScroll.panel.baseClipRegion.z / 2f;
-		Viewwidth = levelScroll.panel.baseClipRegion.z;
         WDebug.WLog("minDis:" + ShowMindis + "   MaxDIs:" + ShowMaxdis);
         eggsPos = new float[eggs.Length];
         eggsP = new Vector3[eggs.Length];
