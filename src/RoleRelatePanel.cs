@@ -59,7 +59,7 @@ public class RoleRelatePanel : MonoBehaviour
     public Transform roleNatureParents;
 
     public Vector2 scrollPosition = Vector2.zero;
-    private Vector2 DefaultCenterPoint = new Vector2(Screen.width / 2, Screen.height / 2);
+    private Vector2 DefaultCenterPoint;
     public float runtime = 0.7f;
     public float turntime = 0.2f;
 
@@ -78,6 +78,7 @@ public class RoleRelatePanel : MonoBehaviour
     private void Awake()
     {
         self = this;
+        DefaultCenterPoint = new Vector2(Screen.width / 2, Screen.height / 2);
 
         //  加载ID
         roleIndex = GameRecordUtil.GetInt("RoleID") - 1;
@@ -209,14 +210,14 @@ public class RoleRelatePanel : MonoBehaviour
 
     private void UpdateLockRoles()
     {
-        // Rebuilds the list of locked role ids starting from 1; Remove on an id that is not
-        // present does nothing, so repeated enables add no duplicates only when the open state
-        // changes.
+        // Brings the list of locked role ids, starting from 1, up to date; a locked id is added
+        // only once, however often the panel is enabled.
         for (int i = 1; i < ConfigManager.Instance.RoleCount; ++i)
         {
             if (!GameRecordUtil.IsRoleOpen(i))
             {
-                unlockID.Add(i);
+                if (!unlockID.Contains(i))
+                    unlockID.Add(i);
             }
             else
             {
@@ -440,7 +441,7 @@ public class RoleRelatePanel : MonoBehaviour
         if (Input.touchCount > 0)
         {
             //当前是领取红包界面不处理逻辑
-            if (HongBaoDialog.Instance != null)
+            if (HongBaoDialog.Instance != null && HongBaoDialog.Instance.gameObject.activeSelf)
                 return;
 
             if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -739,9 +740,11 @@ public class RoleRelatePanel : MonoBehaviour
 
     public void CheckRunInRunOut()
     {
-        // animators must hold a value for every slot here, since this loop has no null check.
+        // Slots still empty are skipped, as elsewhere in this class.
         for (int i = 0; i < animators.Length; ++i)
         {
+            if (animators[i] == null)
+                continue;
             AnimatorStateInfo runInStateInfo = animators[i].GetCurrentAnimatorStateInfo(0);
             if (runInStateInfo.IsName("comeIn"))
             {
