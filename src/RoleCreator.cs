@@ -45,11 +45,9 @@ public class RoleCreator : MonoBehaviour
         {
             GameObject obj = Instantiate<GameObject>(PrefabObj as GameObject);
             RoleCreateGrid grid = obj.GetComponent<RoleCreateGrid>();
-            // AddComponent's result is discarded, so grid stays null and the next call throws if
-            // the prefab lacks the component.
             if (grid == null)
             {
-                obj.AddComponent<RoleCreateGrid>();
+                grid = obj.AddComponent<RoleCreateGrid>();
             }
             obj.transform.parent = transform;
             grid.CreateGridData(dic[i + 1]);
@@ -143,6 +141,7 @@ public class RoleCreator : MonoBehaviour
         {
             RolesScale[i].ResetToBeginning();
             RolesPos[i].ResetToBeginning();
+            RolesPos[i].onFinished.Clear();
 
 			if (i == cur) {
 				TweenAlpha Alpha = Roles [i].bg.GetComponent<TweenAlpha> ();
@@ -188,8 +187,8 @@ public class RoleCreator : MonoBehaviour
                 }
                 RolesPos[i].from = pos;
                 RolesPos[i].to = posCur;
-                // The listener is added on every step and never removed here, so it can fire more
-                // than once after repeated steps.
+                // Only the role moving into focus has this listener; every step clears the old ones
+                // above, so it fires once per step.
                 RolesPos[i].AddOnFinished(new EventDelegate.Callback(RoleRelatePanel.self.OnLightComin));
             }
             else if (i == right)

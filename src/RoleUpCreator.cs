@@ -26,7 +26,7 @@ public class RoleUpCreator : MonoBehaviour
             RoleCreateGrid grid = obj.GetComponent<RoleCreateGrid>();
             if (grid == null)
             {
-                obj.AddComponent<RoleCreateGrid>();
+                grid = obj.AddComponent<RoleCreateGrid>();
             }
             obj.transform.parent = transform;
             grid.CreateGridData(dic[i + 1]);
