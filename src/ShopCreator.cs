@@ -43,11 +43,9 @@ public class ShopCreator : MonoBehaviour
                 
             }
             ShopCreatorGrid _tempGrid = obj.GetComponent<ShopCreatorGrid>();
-            // The added component is not kept, so _tempGrid stays null when the prefab lacks
-            // ShopCreatorGrid.
             if (_tempGrid == null)
             {
-                obj.AddComponent<ShopCreatorGrid>();
+                _tempGrid = obj.AddComponent<ShopCreatorGrid>();
             }
 
             if (goods[i].posKey.Contains("bottom"))
@@ -142,8 +140,11 @@ public class ShopCreator : MonoBehaviour
         {
             if (shopGiftItems.Count > 0)
             {
-                // Assumes curShopFocus is non-null when gifts remain.
-                curShopFocus.mHighbg.SetActive(false);
+                // curShopFocus may be null here, after an unmatched SetGiftSelected.
+                if (curShopFocus != null)
+                {
+                    curShopFocus.mHighbg.SetActive(false);
+                }
                 int randomIndex = UnityEngine.Random.Range(0, shopGiftItems.Count);
                 shopGiftItems[randomIndex].mHighbg.SetActive(true);
                 curShopFocus = shopGiftItems[randomIndex];

@@ -1,5 +1,7 @@
 // Purchases: real money through PaymentManager and the billing stand-in (unpaid, or paid as only a test may
 // set it), and the branches of buying a role.
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class PaymentTests
@@ -37,6 +39,43 @@ public class PaymentTests
 		Assert.True(paid);
 		Assert.Equal(11500, coinsSeen);
 		Assert.Equal("11500", Play.Label("PublicMenuPanel/Coin"));
+	}
+
+	// The bundle offers (Suggests: roles 15, 16, gifts 33, 34, 43, 35, coins 4, diamonds 8): each shows only its own
+	// pictures, whatever was shown before. Nothing in the menus opens this panel.
+	[Fact]
+	public void BundleOfferShowsOnlyTheFocusedBundlesPictures()
+	{
+		MenuTests.EnterMainMenu();
+		UIManager.instance.ShowPanel("SuggestPanel");
+		Play.Wait(0.5f);
+		Transform show = Play.Panel("SuggestPanel").transform.Find("Show");
+		System.Func<string> shown = () => string.Join(" ", show.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.name));
+		Play.Click("SuggestPanel/Right");
+		Play.Click("SuggestPanel/Right");
+		Assert.Equal("Star XD Stage AVTAR", shown());
+		Play.Click("SuggestPanel/Left");
+		Assert.Equal("AVTAR", shown());
+		for (int i = 0; i < 4; i++) Play.Click("SuggestPanel/Right");
+		Assert.Equal("Pet", shown());
+		Play.Click("SuggestPanel/Right");
+		Assert.Equal("Coins", shown());
+	}
+
+	// The shop highlights one of its gifts (Goodss 6..8) again when it reopens after a gift it lacks was chosen.
+	// Nothing in the menus opens it.
+	[Fact]
+	public void ShopHighlightsAGiftAgainAfterAnUnknownOneWasChosen()
+	{
+		MenuTests.EnterMainMenu();
+		UIManager.instance.ShowPanel("ToolsRelatePanel");
+		Play.Wait(0.5f);
+		ShopCreator.Instance.SetGiftSelected(ChargeID.Coins_10000);
+		Assert.Null(ShopCreator.Instance.curShopFocus);
+		UIManager.instance.HidePanel("ToolsRelatePanel");
+		UIManager.instance.ShowPanel("ToolsRelatePanel");
+		Assert.True(ShopCreator.Instance.curShopFocus.mHighbg.activeSelf);
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
