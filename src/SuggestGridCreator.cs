@@ -110,7 +110,9 @@ public class SuggestGridCreator : MonoBehaviour {
 	//左
 	public void OnLeft() {
 		// GetIndex returns -1 when nothing is focused, so a left press then lands on the last
-		// grid.
+		// grid; with no grid left there is nothing to focus.
+		if(mGridList.Count == 0)
+			return;
 		curFocusId = GetIndex(curFocusGrid);
 		if(curFocusId > 0){
 			curFocusId--;
@@ -122,6 +124,8 @@ public class SuggestGridCreator : MonoBehaviour {
     }
 	//右
 	public void OnRight() {
+		if(mGridList.Count == 0)
+			return;
 		curFocusId = GetIndex(curFocusGrid);
 		if(curFocusId < mGridList.Count - 1){
 			curFocusId++;

@@ -179,14 +179,20 @@ public class SuggestsPanel : MonoBehaviour
     }
 
     /// <summary>
-    /// DestroyImmediate removes the old model at once, so the model from CreateAVTAR is the only
-    /// "AVTAR" child left afterwards.
+    /// Hides every overlay of the previous bundle. DestroyImmediate removes the old model at once,
+    /// so the model from CreateAVTAR is the only "AVTAR" child left afterwards.
     /// </summary>
     private void RemoveAVTAR()
     {
         coinObj.SetActive(false);
         diamondObj.SetActive(false);
         iconObj.SetActive(false);
+        objStage.SetActive(false);
+        objStar.SetActive(false);
+        objAll.SetActive(false);
+        objPet.SetActive(false);
+        objXd.SetActive(false);
+        objXe.SetActive(false);
 
         foreach (Transform t in showContainer.transform)
         {
