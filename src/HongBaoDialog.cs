@@ -130,6 +130,9 @@ public class HongBaoDialog : MonoBehaviour
     //红包确认按钮
     public void OnOkButtonClick()
     {
+        // A tap during the close delay after a reward or payment does nothing more.
+        if (IsInvoking("close"))
+            return;
         //免费1钻石奖励
         if (index % 2 == 1)
         {

@@ -139,8 +139,7 @@ public class ToolsRelatePanel : MonoBehaviour {
 
     public void MoveEnd1()
     {
-        // This step compares center2.from with center1.to, not with center2.to.
-        if (AppearConEff.center2 != null && AppearEff.center2.from != AppearEff.center1.to)
+        if (AppearConEff.center2 != null && AppearEff.center2.from != AppearEff.center2.to)
         {
             TweenPosition temp = TweenPosition.Begin(AppearConEff.center2, AppearEff.outTime2, AppearEff.center2.to);
             temp.from = AppearEff.center2.from;

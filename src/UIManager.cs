@@ -224,7 +224,7 @@ public class UIManager : MonoBehaviour
 	public void SetModel(string modelPath, Transform modelParent, Vector3 localPosition = new Vector3(), Vector3 localScale = new Vector3(), Vector3 locaEulerAngles = new Vector3(), bool isChangeParent = false)
     {
 		GameObject obj = (GameObject)GameObject.Instantiate(Resources.Load(modelPath));
-		for(int i=0; i<modelParent.childCount; i++)
+		for(int i=modelParent.childCount-1; i>=0; i--)
 		{
 			if(modelParent.GetChild(i).name.EndsWith("(Clone)"))
 				GameObject.DestroyImmediate(modelParent.GetChild(i).gameObject);
@@ -255,7 +255,7 @@ public class UIManager : MonoBehaviour
 		else
 			obj = child;
 
-		for(int i=0; i<modelParent.childCount; i++)
+		for(int i=modelParent.childCount-1; i>=0; i--)
 		{
 			if(modelParent.GetChild(i).name.EndsWith("(Clone)"))
 				GameObject.DestroyImmediate(modelParent.GetChild(i).gameObject);
