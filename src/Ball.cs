@@ -42,9 +42,9 @@ public class Ball : MonoBehaviour
             gameObject.AddComponent<AudioSource>();//小球没有 AudioSource组建，添加（方便在编辑器播放声音）
         //初始化特效
         if (isLeft)
-            effect = (GameObject)GameObject.Instantiate(Resources.Load("prefab/zhuanquanjiantou 2", typeof(GameObject)) as GameObject, transform.position, Quaternion.identity);
+            effect = (GameObject)GameObject.Instantiate(Resources.Load("prefab/zhuanquanjiantou 2", typeof(GameObject)), transform.position, Quaternion.identity);
         else
-            effect = (GameObject)GameObject.Instantiate(Resources.Load("prefab/zhuanquanjiantou 1", typeof(GameObject)) as GameObject, transform.position, Quaternion.identity);
+            effect = (GameObject)GameObject.Instantiate(Resources.Load("prefab/zhuanquanjiantou 1", typeof(GameObject)), transform.position, Quaternion.identity);
         effectScripts = effect.GetComponent<ParticleSystem>();//脚本获取特效
         // Without a ParticleSystem the rest of setup is skipped, including mRigidbody and the
         // first velocity.

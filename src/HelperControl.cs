@@ -317,7 +317,7 @@ public class HelperControl : MonoBehaviour {
     void CheckEnemy()
     {        
         // Any collider on the mask inside the radius counts, whatever its state.
-        checkEnemyList = Physics.OverlapSphere(transform.position, checkEnemyRadius, (int)checkLayerMask);
+        checkEnemyList = Physics.OverlapSphere(transform.position, checkEnemyRadius, checkLayerMask);
         if (checkEnemyList.Length > 0)
         {
             if (!isNeedAttack)

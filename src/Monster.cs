@@ -478,12 +478,12 @@ public class Monster : MonoBehaviour
     /** 地面爆炸**/
     public void OnExplode()
     {
-        OnExplode((GameObject)null);
+        OnExplode(null);
     }
 
     public void OnExplode(ExplodeType et)
     {
-        OnExplode((GameObject)null);
+        OnExplode(null);
     }
 
     public void OnExplode(GameObject hitParitcle)
