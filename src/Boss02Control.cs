@@ -128,9 +128,7 @@ public class Boss02Control : MonoBehaviour
     /// <returns></returns>
     private Vector2 GetDistance()
     {
-        Vector2 distance = new Vector2(0, 0);
         Vector3 res = transform.position - PlayerControl.self.transform.position;
-        distance = new Vector2(Mathf.Abs(res.x), Mathf.Abs(res.y));
-        return distance;
+        return new Vector2(Mathf.Abs(res.x), Mathf.Abs(res.y));
     }
 }

@@ -21,8 +21,7 @@ public class BossTalk
             // each read.
             if(bossString != string.Empty)
             {
-                string[] talks = bossString.Split('_');
-                return talks;
+                return bossString.Split('_');
             }
             return null;
         }
@@ -34,8 +33,7 @@ public class BossTalk
         {
             if (playerString != string.Empty)
             {
-                string[] talks = playerString.Split('_');
-                return talks;
+                return playerString.Split('_');
             }
             return null;
         }
