@@ -169,8 +169,8 @@ public class Boss04 : BossBase
             float capsuleRadius = bossCollider.radius;
             foreach (var item in col.contacts)
             {
-                var scale = (item.point - tr.position).magnitude;
-                if (scale > capsuleRadius)
+                var distance = (item.point - tr.position).magnitude;
+                if (distance > capsuleRadius)
                 {
                     // Turns only when the wall lies on the side the boss faces.
                     if (item.point.x > tr.position.x)
@@ -280,9 +280,9 @@ public class Boss04 : BossBase
     IEnumerator ThrowBall()
     {
         yield return new WaitForSeconds(throwBallDelay);
-        GameObject meteorite = (GameObject)Instantiate(ballPrefab, transform.position + Vector3.up * 5 + Vector3.right * direction * 5, Quaternion.identity);
-        meteorite.GetComponent<Rigidbody>().velocity = Vector3.right * direction * ballForce;
-        meteorite.SetActive(true);
+        GameObject ball = (GameObject)Instantiate(ballPrefab, transform.position + Vector3.up * 5 + Vector3.right * direction * 5, Quaternion.identity);
+        ball.GetComponent<Rigidbody>().velocity = Vector3.right * direction * ballForce;
+        ball.SetActive(true);
     }
 
     public void ThrowBallAni()
@@ -290,9 +290,9 @@ public class Boss04 : BossBase
         WDebug.WLog(ColorDebug.绿, "扔出雪球", Time.time);
         // Spawns right away, 5 units up and 5 ahead in the facing direction, unlike ThrowBall,
         // which waits throwBallDelay first.
-        GameObject meteorite = (GameObject)Instantiate(ballPrefab, transform.position + Vector3.up * 5 + Vector3.right * direction * 5, Quaternion.identity);
-        meteorite.GetComponent<Rigidbody>().velocity = Vector3.right * direction * ballForce;
-        meteorite.SetActive(true);
+        GameObject ball = (GameObject)Instantiate(ballPrefab, transform.position + Vector3.up * 5 + Vector3.right * direction * 5, Quaternion.identity);
+        ball.GetComponent<Rigidbody>().velocity = Vector3.right * direction * ballForce;
+        ball.SetActive(true);
     }
 
     /// <summary>

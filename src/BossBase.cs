@@ -279,9 +279,9 @@ public class BossBase : MonoBehaviour
 
         if (Physics.CapsuleCast(point0, point1, bossCollider.radius, Vector3.down, out hit, 10f))
         {
-            int ii = hit.transform.gameObject.layer;
+            int hitLayer = hit.transform.gameObject.layer;
 
-            if (ii == Layer.platformIndex || ii == Layer.groundIndex)
+            if (hitLayer == Layer.platformIndex || hitLayer == Layer.groundIndex)
             {
                 gameObject.layer = Layer.monsterIndex;
             }

@@ -567,14 +567,14 @@ public class Monster : MonoBehaviour
         }
     }
 
-    public void OnFlash(bool var)
+    public void OnFlash(bool visible)
     {
 
         for (int i = 0; i < bodys.Length; i++)
         {
             if (null != bodys[i])
             {
-                bodys[i].SetActive(var);
+                bodys[i].SetActive(visible);
             }
         }
 
@@ -674,19 +674,19 @@ public class Monster : MonoBehaviour
             //子弹位置
             wantPos.x *= direction;
 
-            GameObject tmpObj = GameObject.Instantiate(shootPrefab, transform.position + wantPos, shootPrefab.transform.rotation) as GameObject;
+            GameObject bullet = GameObject.Instantiate(shootPrefab, transform.position + wantPos, shootPrefab.transform.rotation) as GameObject;
             //设置子弹方向
-            tmpObj.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
+            bullet.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
             if (direction < 0)
             {
-                tmpObj.transform.eulerAngles += new Vector3(0, 180, 0);
+                bullet.transform.eulerAngles += new Vector3(0, 180, 0);
             }
-            if (null != tmpObj.GetComponent<Rigidbody>() && !tmpObj.GetComponent<Rigidbody>().isKinematic)
+            if (null != bullet.GetComponent<Rigidbody>() && !bullet.GetComponent<Rigidbody>().isKinematic)
             {
                 Vector3 shootWantPos = shootDirection * shootForce;
                 //方向
                 shootWantPos.x *= direction;
-                tmpObj.GetComponent<Rigidbody>().velocity = shootWantPos;
+                bullet.GetComponent<Rigidbody>().velocity = shootWantPos;
 
                 GameTools.PlayEff(GetComponent<AudioSource>(), shootSound);
             }

@@ -155,15 +155,15 @@ public class MonsterChuanChuan : MonsterBase {
         {
             // Segment i sits at height i * childMonsterHigh; with 3 segments they land at y = 0,
             // 3.5 and 7.
-            Transform temp = Instantiate<Transform>(monsterItem);
-            temp.name = "ChuanChuan_" + i;
-            temp.SetParent(chuanParents);
-            temp.localScale = Vector3.one;
-            temp.localPosition = new Vector3(0, i * childMonsterHigh, 0);
+            Transform segment = Instantiate<Transform>(monsterItem);
+            segment.name = "ChuanChuan_" + i;
+            segment.SetParent(chuanParents);
+            segment.localScale = Vector3.one;
+            segment.localPosition = new Vector3(0, i * childMonsterHigh, 0);
 
             // Each segment holds its recover animation for 0.5 s times its index, so a stack of 3
             // finishes appearing bottom to top at 0, 0.5 and 1 s.
-            StartCoroutine(PlayComeinAni(temp.GetComponentInChildren<Animator>(), i));
+            StartCoroutine(PlayComeinAni(segment.GetComponentInChildren<Animator>(), i));
         }
     }
 

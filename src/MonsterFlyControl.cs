@@ -257,10 +257,10 @@ public class MonsterFlyControl : MonsterBase {
 		flyMonsterAni.SetBool(flyMonsterAtkHash, false);
 
 		GameObject newObj = Instantiate(childMonster, transform.position, childMonster.transform.rotation) as GameObject;
-		Monster temp = newObj.GetComponent<Monster>();
-		if (temp)
+		Monster monster = newObj.GetComponent<Monster>();
+		if (monster)
 		{
-			temp.SetMonsterInitTime(childMonsterInitTime);
+			monster.SetMonsterInitTime(childMonsterInitTime);
 		}
 		Rigidbody tempRig = newObj.GetComponent<Rigidbody>();
 		if (tempRig && !tempRig.isKinematic)
@@ -328,7 +328,7 @@ public class MonsterFlyControl : MonsterBase {
 	/// </summary>
 	Vector3 GetMovePostion()
 	{
-		float count = 0;
+		float offsetX = 0;
 		float differ = transform.position.y - playerPosition.y;//y轴的差距
 		// If the vertical gap exceeds maxDistanceToPlayer no horizontal offset fits on that
 		// circle, so the target goes straight above the player.
@@ -338,9 +338,9 @@ public class MonsterFlyControl : MonsterBase {
 			// Horizontal offset that puts the monster maxDistanceToPlayer from the player; with
 			// max 10 and a gap of 6 this gives 8 to the side the monster faces, and the target is
 			// 10 units above the player.
-			count = Mathf.Sqrt(Mathf.Pow(maxDistanceToPlayer, 2) - Mathf.Pow(differ, 2));
-			count = curMonsterDirection == MonsterDirection.右边 ? count : -count;
-			movePosition = new Vector3(playerPosition.x + count, playerPosition.y + 10, 0);
+			offsetX = Mathf.Sqrt(Mathf.Pow(maxDistanceToPlayer, 2) - Mathf.Pow(differ, 2));
+			offsetX = curMonsterDirection == MonsterDirection.右边 ? offsetX : -offsetX;
+			movePosition = new Vector3(playerPosition.x + offsetX, playerPosition.y + 10, 0);
 		}
 		else
 		{
