@@ -4,9 +4,9 @@ public class Forg : MonoBehaviour
 {
 
     //所有动画名称
-    const string ani1 = "croak_01";
-    const string ani2 = "hop_01";
-    const string ani3 = "idle_01";
+    const string croakAnim = "croak_01";
+    const string hopAnim = "hop_01";
+    const string idleAnim = "idle_01";
 
     //动画
     private Animation animation;
@@ -33,20 +33,20 @@ public class Forg : MonoBehaviour
     //根据条件随机播放动画，UnityEngine.Random.Range()是随机数
     void playAnimition()
     {
-        // Range's int overload excludes 15, so a is 1..14: 1-4 croak, 7-9 hop, and 5, 6 and 10-14
+        // Range's int overload excludes 15, so roll is 1..14: 1-4 croak, 7-9 hop, and 5, 6 and 10-14
         // fall to idle.
-        int a = Random.Range(1, 15);
-        if (a < 5)
+        int roll = Random.Range(1, 15);
+        if (roll < 5)
         {
-            animation.Play(ani1);
+            animation.Play(croakAnim);
         }
-        else if (a > 6 && a < 10)
+        else if (roll > 6 && roll < 10)
         {
-            animation.Play(ani2);
+            animation.Play(hopAnim);
         }
         else
         {
-            animation.Play(ani3);
+            animation.Play(idleAnim);
         }
     }
 
