@@ -77,7 +77,7 @@ public class MoveBOX : MonoBehaviour
 		switch (boxArrayType)
 		{
 			case BoxArray.正上:  //Y轴
-				moveDirection = (int)moveType == 0 ? 1 : -1;
+				moveDirection = moveType == MoveType.正向 ? 1 : -1;
 				for (int i = 0; i < boxChilds.Length; i++)
 				{
 					// Each box i tweens to i half-sizes from the first box, so the row folds onto
@@ -87,7 +87,7 @@ public class MoveBOX : MonoBehaviour
 				}
 				break;
 			case BoxArray.正下:  //Y轴
-				moveDirection = (int)moveType == 0 ? -1 : 1;
+				moveDirection = moveType == MoveType.正向 ? -1 : 1;
 				for (int i = 0; i < boxChilds.Length; i++)
 				{
 					boxChilds[i].DOLocalMoveX((firstBoxPosition.x + moveDirection * i * boxSize.x / 2), moveTime).SetLoops(IsLoop ? -1 : 0, LoopType.Restart).SetEase(cure);
@@ -95,14 +95,14 @@ public class MoveBOX : MonoBehaviour
 				break;
 			// Rows laid along X move on Y, the mirror of the cases above.
 			case BoxArray.正右:  //X轴
-				moveDirection = (int)moveType == 0 ? -1 : 1;
+				moveDirection = moveType == MoveType.正向 ? -1 : 1;
 				for (int i = 0; i < boxChilds.Length; i++)
 				{
 					boxChilds[i].DOLocalMoveY((firstBoxPosition.y + moveDirection * i * boxSize.y / 2), moveTime).SetLoops(IsLoop ? -1 : 0, LoopType.Restart).SetEase(cure);
 				}
 				break;
 			case BoxArray.正左:  //X轴
-				moveDirection = (int)moveType == 0 ? 1 : -1;
+				moveDirection = moveType == MoveType.正向 ? 1 : -1;
 				for (int i = 0; i < boxChilds.Length; i++)
 				{
 					boxChilds[i].DOLocalMoveY((firstBoxPosition.y + moveDirection * i * boxSize.y / 2), moveTime).SetLoops(IsLoop ? -1 : 0, LoopType.Restart).SetEase(cure);
@@ -220,10 +220,10 @@ public class MoveBOX : MonoBehaviour
 	void MoveZuoShang(int moveDirection)
 	{
 		// 左上： 箱子排序-左边 ， 移动方式-往右
-		moveDirection = (int)moveType == 0 ? 1 : -1;
+		moveDirection = moveType == MoveType.正向 ? 1 : -1;
 		if (!IsMiddle)
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// X移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -242,7 +242,7 @@ public class MoveBOX : MonoBehaviour
 		}
 		else
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// X移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -267,10 +267,10 @@ public class MoveBOX : MonoBehaviour
 	void MoveZuoXia(int moveDirection)
 	{
 		// 左下： 箱子排序-左边 ， 移动方式-往上
-		moveDirection = (int)moveType == 0 ? 1 : -1;
+		moveDirection = moveType == MoveType.正向 ? 1 : -1;
 		if (!IsMiddle)
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// Y移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -289,7 +289,7 @@ public class MoveBOX : MonoBehaviour
 		}
 		else
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// Y移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -311,10 +311,10 @@ public class MoveBOX : MonoBehaviour
 	void MoveYouShang(int moveDirection)
 	{
 		// 右上： 箱子排序-右边 ， 移动方式-往下
-		moveDirection = (int)moveType == 0 ? -1 : 1;
+		moveDirection = moveType == MoveType.正向 ? -1 : 1;
 		if (!IsMiddle)
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// Y移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -333,7 +333,7 @@ public class MoveBOX : MonoBehaviour
 		}
 		else
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// Y移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -355,10 +355,10 @@ public class MoveBOX : MonoBehaviour
 	void MoveYouXia(int moveDirection)
 	{
 		// 右下： 箱子排序-右边 ， 移动方式-往左
-		moveDirection = (int)moveType == 0 ? -1 : 1;
+		moveDirection = moveType == MoveType.正向 ? -1 : 1;
 		if (!IsMiddle)
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// X移动
 				for (int i = 0; i < boxChilds.Length; i++)
@@ -377,7 +377,7 @@ public class MoveBOX : MonoBehaviour
 		}
 		else
 		{
-			if ((int)moveType == 0)
+			if (moveType == MoveType.正向)
 			{
 				// X移动
 				for (int i = 0; i < boxChilds.Length; i++)

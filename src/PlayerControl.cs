@@ -455,7 +455,7 @@ public class PlayerControl : MonoBehaviour
         if ((stateInfo.fullPathHash == hurtNameHash && stateInfo.normalizedTime <= 0.8f) ||
             isXiongdaDead ||
             (GameState.state != eGameState.running &&
-            (int)GameState.state != 0 &&
+            GameState.state != eGameState.init &&
             GameState.state != eGameState.mission_complete))
         {
             moveSpeed.x = 0;
