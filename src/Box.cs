@@ -152,7 +152,7 @@ public class Box : MonoBehaviour
                 break;
             case BoxType.explodableBox:
                 hideObject.SetActive(false);
-                delayFX = (GameObject)Instantiate(Resources.Load("prefab/baozhafanwei", typeof(GameObject)) as GameObject, transform.position, Quaternion.identity);
+                delayFX = (GameObject)Instantiate(Resources.Load("prefab/baozhafanwei", typeof(GameObject)), transform.position, Quaternion.identity);
                 delayFX.transform.parent = transform;
                 // A delay over 1 runs the tile countdown with a countdown sound; shorter delays
                 // just wait and use the instant sound.
@@ -180,7 +180,7 @@ public class Box : MonoBehaviour
                 gameObject.SetActive(false);
                 break;
             case BoxType.bombStone:
-                delayFX = (GameObject)Instantiate(Resources.Load("prefab/baozhafanwei", typeof(GameObject)) as GameObject, transform.position, Quaternion.identity);
+                delayFX = (GameObject)Instantiate(Resources.Load("prefab/baozhafanwei", typeof(GameObject)), transform.position, Quaternion.identity);
                 delayFX.GetComponent<ParticleSystem>().startSize = 10;
                 delayFX.transform.parent = transform;
                 if (delay > 1f)
@@ -267,7 +267,7 @@ public class Box : MonoBehaviour
             Vector3 dif = Random.onUnitSphere;
             dif.z = 0;
             // Every prop spawns at the same offset point.
-            GameObject go = (GameObject)Instantiate(prop[idx].prop, transform.position + propMovement, Quaternion.identity);
+            Instantiate(prop[idx].prop, transform.position + propMovement, Quaternion.identity);
         }
     }
 

@@ -74,7 +74,7 @@ public class BoxBigBomb : MonoBehaviour
     {
         yield return new WaitForSeconds(0.01f);
         isExplode = false;
-        GameObject effect = Instantiate(explodeEffect, transform.position, transform.rotation) as GameObject;
+        Instantiate(explodeEffect, transform.position, transform.rotation);
         gameObject.SetActive(false);
     }
 }

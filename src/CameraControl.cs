@@ -247,7 +247,7 @@ public class CameraControl : MonoBehaviour {
 
                 // Reading this property creates a ConfigManager object when none exists and marks
                 // the run as a test game.
-                ConfigManager go = new GameObject("ConfigManager").AddComponent<ConfigManager>();
+                new GameObject("ConfigManager").AddComponent<ConfigManager>();
                 isTestGame = true;
             }
             return isTestGame;

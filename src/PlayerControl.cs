@@ -1941,7 +1941,6 @@ public class PlayerControl : MonoBehaviour
         {
             direction = -1;
         }
-        Vector3 pos = pForce;
 
         firstJump = false;
         secondJump = false;
@@ -1949,7 +1948,7 @@ public class PlayerControl : MonoBehaviour
         isJumping = false;
         isWeightlessnessBounce = true;
         jumpTime = 0;
-        WeightlessnessBounceSpeed = pos;
+        WeightlessnessBounceSpeed = pForce;
         mWeightlessnessSpeedCurve = pCurve;
         weightlessnessEndPoit = desPoint;
         weightlessnessDis = pDis;

@@ -122,7 +122,7 @@ public class PropTrigger : MonoBehaviour
         // The screen point (640, 360) is converted through the current NGUI camera, so the
         // animation appears at that point in UI space.
         Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(new Vector3(640, 360, 0));
-        GameObject ani = (GameObject)Instantiate(StarAnim, uiPos, StarAnim.transform.rotation);
+        Instantiate(StarAnim, uiPos, StarAnim.transform.rotation);
         yield return new WaitForSeconds(1.5f);
         // Destroys the prop 1.5 seconds later and leaves the spawned animation alive.
         Destroy(gameObject);
@@ -151,7 +151,7 @@ public class PropTrigger : MonoBehaviour
     {
         Transform player = PlayerControl.self.transform;
         // Spawns at the player's position and rotation; no reference to the helper is kept.
-        Object helper = Instantiate(helperObj, player.position, player.rotation) as GameObject;
+        Instantiate(helperObj, player.position, player.rotation);
     }
 
     void OnDrawGizmos()

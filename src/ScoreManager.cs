@@ -204,7 +204,7 @@ public class ScoreManager : MonoBehaviour
         int i = 0;
         while (i < coinNum)
         {
-            GameObject obj = Instantiate(coinGamePrefab, pos, Quaternion.identity) as GameObject;
+            Instantiate(coinGamePrefab, pos, Quaternion.identity);
             yield return new WaitForSeconds(0.1f);
             // Each coin lands coinSpace to the right and 7 units higher than the last, 0.1 s
             // apart.
