@@ -27,14 +27,14 @@ public class BoxControl : MonoBehaviour
 
     LotteryAward[] awardItems;
     int targetAward = 0;
-    int[] parent;
+    int[] slotAwards;
 
     public int BoxOpenCount = 0;
 
     void Start()
     {
         initData();
-        parent = new int[GiftsItem.Length];
+        slotAwards = new int[GiftsItem.Length];
         giftPos = GiftParent.transform.localPosition;
         DataInit2();
     }
@@ -92,11 +92,11 @@ public class BoxControl : MonoBehaviour
         int num = BoxOpenCount;
         for (int i = 0; i < num; i++)
         {
-            // parent[i] keeps the rolled award index for slot i, and -1 marks an empty slot.
+            // slotAwards[i] keeps the rolled award index for slot i, and -1 marks an empty slot.
             // BoxClose grants only slots at 0 or above.
-            parent[i] = -1;
+            slotAwards[i] = -1;
             CalculateAward();
-            parent[i] = targetAward;
+            slotAwards[i] = targetAward;
 
             Vector3 giftPos = GiftsItem[i].transform.localPosition;
             UISprite icon = GiftsItem[i].transform.GetComponent<UISprite>();
@@ -139,7 +139,7 @@ public class BoxControl : MonoBehaviour
         // Unused slots are hidden and marked empty so they pay nothing.
         for (int j = num; j < GiftsItem.Length; j++)
         {
-            parent[j] = -1;
+            slotAwards[j] = -1;
             GiftsItem[j].SetActive(false);
         }
     }
@@ -209,9 +209,9 @@ public class BoxControl : MonoBehaviour
         {
             for (int i = 0; i < GiftsItem.Length; i++)
             {
-                if (parent[i] > -1)
+                if (slotAwards[i] > -1)
                 {
-                    LotteryAward awardDef = awardItems[parent[i]];
+                    LotteryAward awardDef = awardItems[slotAwards[i]];
                     LTItem item = ZPStudio.TSingleton<ItemManager>.Instance.GetItem(awardDef.itemId);
                     item.AddCount(awardDef.count);
                     

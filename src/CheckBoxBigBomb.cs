@@ -66,10 +66,10 @@ public class CheckBoxBigBomb : MonoBehaviour
                     }
                     // A solid copy of the coin's box collider lets the falling coin land on things
                     // instead of passing through.
-                    BoxCollider tmpBoxCollider = coin.gameObject.AddComponent<BoxCollider>();
-                    tmpBoxCollider.isTrigger = false;
-                    tmpBoxCollider.center = curCollider.center;
-                    tmpBoxCollider.size = curCollider.size;
+                    BoxCollider solidCollider = coin.gameObject.AddComponent<BoxCollider>();
+                    solidCollider.isTrigger = false;
+                    solidCollider.center = curCollider.center;
+                    solidCollider.size = curCollider.size;
                 }
 
             }

@@ -47,25 +47,25 @@ public class CoinControl : MonoBehaviour
 
         // Gold and silver give 1 coin and big_coin gives 10; an unlisted type gives 0 coins but
         // still adds score.
-        int ARValue = 0;
+        int coins = 0;
 		switch(type)
 		{
 		case eCoinType.gold:
 			ScoreManager.self.Create (1, 1,1);
-            ARValue = 1;
+            coins = 1;
 			break;
 		case eCoinType.silver:
 			ScoreManager.self.Create (1, 2,1);
-            ARValue = 1;
+            coins = 1;
 			break;
         case eCoinType.big_coin:
             ScoreManager.self.Create(10, 1, effectCount);
-            ARValue = 10;
+            coins = 10;
             break;
 		}
         NGUITools.PlaySound(soundEffect, GameRecordUtil.EffectVolumn);
-        TmpRecordMgr.Instance.playerStat.Coin += ARValue;
-        GameRecordUtil.AddCurrency(UICurrencyType.Coin, ARValue, UICurrencyType.None);
+        TmpRecordMgr.Instance.playerStat.Coin += coins;
+        GameRecordUtil.AddCurrency(UICurrencyType.Coin, coins, UICurrencyType.None);
 
         TmpRecordMgr.Instance.playerStat.Score += score;
         PlayPanel.self.isCoinUp = true;

@@ -6,8 +6,8 @@ public class Crow : MonoBehaviour
     public float waittime = 3f;
     private string flyout = "idle_fly_in_01";
     private string flyin = "tap_react_01";
-    private string ani1 = "idle_look_01";
-    private string ani2 = "idle_ruffle_01";
+    private string idleLook = "idle_look_01";
+    private string idleRuffle = "idle_ruffle_01";
     private Animation animation;
     private bool isInTrigger = false;
     public GameObject body;
@@ -15,7 +15,7 @@ public class Crow : MonoBehaviour
     public AudioClip outSound;
     private bool isFlyin;
     private bool isFlyout;
-    private bool flag;
+    private bool returnPending;
     /// <summary>
     /// Restarts idle animations while the player is away and hides the crow once the player is
     /// inside and the fly-in has ended.
@@ -56,22 +56,22 @@ public class Crow : MonoBehaviour
             animation.Play(flyin);
         }
 
-        flag = false;
+        returnPending = false;
 
         isInTrigger = true;
     }
 
     public void FlyOut()
     {
-        // flag is cleared by a later FlyIn, cancelling the pending return.
-        flag = true;
+        // returnPending is cleared by a later FlyIn, cancelling the pending return.
+        returnPending = true;
         StartCoroutine(waitForTime());
     }
 
     IEnumerator waitForTime()
     {
         yield return new WaitForSeconds(waittime);
-        if ((!body.activeSelf || !animation.isPlaying && isFlyin) && flag)
+        if ((!body.activeSelf || !animation.isPlaying && isFlyin) && returnPending)
         {
             body.SetActive(true);
             GameTools.PlayEff(GetComponent<AudioSource>(), outSound);
@@ -86,11 +86,11 @@ public class Crow : MonoBehaviour
         int rand = UnityEngine.Random.Range(1, 10);
         if (rand < 5)
         {
-            animation.Play(ani1);
+            animation.Play(idleLook);
         }
         else
         {
-            animation.Play(ani2);
+            animation.Play(idleRuffle);
         }
     } 
 }

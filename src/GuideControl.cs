@@ -54,27 +54,27 @@ public class GuideControl : MonoBehaviour
 
 	public static void Enter(GuideType subType)
 	{
-		GuideControl temp = GetUnStartFixedTypeDemo(subType);
-		if (temp != null)
+		GuideControl control = GetUnStartFixedTypeDemo(subType);
+		if (control != null)
 		{
 			// Set before the coroutine starts, so a second Enter of the same type finds nothing.
-			temp.isInDemo = true;
+			control.isInDemo = true;
 
 			if(subType !=GuideType.BossAttack){
-				temp.StartCoroutine("delayInit"); 
+				control.StartCoroutine("delayInit"); 
 			}else{
-				temp.StartCoroutine("delayInit"); 
+				control.StartCoroutine("delayInit"); 
 			}
 		}
 	}
 
 	public static void Leave()
 	{
-		GuideControl temp = GetInDemoControl();
-		if (temp != null)
+		GuideControl control = GetInDemoControl();
+		if (control != null)
 		{
-			temp.isInDemo = false;
-			temp.Close();
+			control.isInDemo = false;
+			control.Close();
 		}
 	}
 
@@ -180,10 +180,10 @@ public class GuideControl : MonoBehaviour
 		}
 
 
-		UICamera cameraTmp = UIManager.instance.CurCamera;
+		UICamera uiCamera = UIManager.instance.CurCamera;
 		// Clears bit 8 so UI objects on layer 8 stop receiving camera events while the hint shows;
 		// Close sets the bit again.
-		cameraTmp.eventReceiverMask &= ~(1 << 8);
+		uiCamera.eventReceiverMask &= ~(1 << 8);
 
 		setUIObjectVisable(true);
 	}
@@ -191,8 +191,8 @@ public class GuideControl : MonoBehaviour
 	private void Close()
 	{
 		setUIObjectVisable(false);
-		UICamera cameraTmp = UIManager.instance.CurCamera;
-		cameraTmp.eventReceiverMask |= (1 << 8);
+		UICamera uiCamera = UIManager.instance.CurCamera;
+		uiCamera.eventReceiverMask |= (1 << 8);
 		Time.timeScale = 1;
 		// Destroying also runs OnDestroy, which removes this control from the list; the remaining
 		// lines of Close still run.

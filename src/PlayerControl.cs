@@ -323,7 +323,7 @@ public class PlayerControl : MonoBehaviour
         {
             return 3;
         }
-        int num1 = 0;
+        int extraLife = 0;
         int roleLevel = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"));
         HeroLevelConfig levelConfig = ConfigManager.Instance.GetHeroLevelConfig(roleLevel);
         if (IsJustRole)
@@ -332,7 +332,7 @@ public class PlayerControl : MonoBehaviour
         }
         else
         {
-            return levelConfig.life + num1;
+            return levelConfig.life + extraLife;
         }
     }
     #endregion
@@ -1123,12 +1123,12 @@ public class PlayerControl : MonoBehaviour
 
             // Contacts within one radius of the feet count as ground, and contacts within one
             // radius of the head top count as head. Everything else counts as a side hit.
-            float sqrMagnitude = (pos.point - tr.position).magnitude;
-            float sqrMagnitudeHead = (pos.point - (tr.position + Vector3.up * currentColliderHeight)).magnitude;
+            float footDistance = (pos.point - tr.position).magnitude;
+            float headDistance = (pos.point - (tr.position + Vector3.up * currentColliderHeight)).magnitude;
 
             float direction = (pos.point - tr.position).normalized.x;
 
-            if (sqrMagnitude > playerRadius && sqrMagnitudeHead > playerRadius)
+            if (footDistance > playerRadius && headDistance > playerRadius)
             {
                 // 侧面的碰撞
                 if (direction != 0 && Mathf.Sign(direction) == this.direction)
@@ -1136,7 +1136,7 @@ public class PlayerControl : MonoBehaviour
                     front = true;
                 }
             }
-            else if (sqrMagnitude <= playerRadius)
+            else if (footDistance <= playerRadius)
             {
                 // 脚下的碰撞
                 if (!flight.flightEnable)
@@ -1498,17 +1498,17 @@ public class PlayerControl : MonoBehaviour
         }
         if (obj.GetComponent<Rigidbody>() != null && !obj.GetComponent<Rigidbody>().isKinematic)
         {
-            Vector3 pwork = throwDirection * throwForce;
+            Vector3 throwVelocity = throwDirection * throwForce;
             WDebug.WLog(new object[] {
                 "计算前位置"+direction
             
             });
-            pwork.x *= direction;
+            throwVelocity.x *= direction;
             WDebug.WLog(new object[]
             {
-                "计算后位置"+pwork
+                "计算后位置"+throwVelocity
             });
-            obj.GetComponent<Rigidbody>().velocity = pwork;
+            obj.GetComponent<Rigidbody>().velocity = throwVelocity;
             GameTools.PlayEff(GetComponent<AudioSource>(), throwSound);
         }
     }
@@ -1891,9 +1891,9 @@ public class PlayerControl : MonoBehaviour
         GetComponent<AudioSource>().volume = GameRecordUtil.EffectVolumn;
     }
 
-    void OnEffectChange(float obj)
+    void OnEffectChange(float volume)
     {
-        GetComponent<AudioSource>().volume = obj;
+        GetComponent<AudioSource>().volume = volume;
     }
 
     void OnDisable()
