@@ -15,29 +15,29 @@ public class BigLevelCreators : MonoBehaviour
         instance = this;
 		// The level config is indexed from 1, so entry i+1 fills slot i in each MissionPanel
 		// array.
-		var goLeves = ConfigManager.Instance.GetGameLevelsConfig ();
+		var levels = ConfigManager.Instance.GetGameLevelsConfig ();
         //加载场景
-        MissionPanel.self.eggs = new GameObject[goLeves.Count];
-        MissionPanel.self.PetOpen = new GameObject[goLeves.Count];
-        MissionPanel.self.DiamontCount = new int[goLeves.Count];
-        MissionPanel.self.levelManage = new string[goLeves.Count];
-		for (int i = 0; i < goLeves.Count; i++)
+        MissionPanel.self.eggs = new GameObject[levels.Count];
+        MissionPanel.self.PetOpen = new GameObject[levels.Count];
+        MissionPanel.self.DiamontCount = new int[levels.Count];
+        MissionPanel.self.levelManage = new string[levels.Count];
+		for (int i = 0; i < levels.Count; i++)
 		{
             GameObject objLevel = (GameObject)Instantiate(prefablevel);
-            BigLevelCreatorGrid ObjbLevel = objLevel.GetComponent<BigLevelCreatorGrid>();
+            BigLevelCreatorGrid levelGrid = objLevel.GetComponent<BigLevelCreatorGrid>();
             objLevel.transform.parent = transRoot;
-			GameLevelData levelData = goLeves[i + 1];
-            ObjbLevel.CreateGridData(levelData);
+			GameLevelData levelData = levels[i + 1];
+            levelGrid.CreateGridData(levelData);
 
             if (MissionPanel.self.eggs[i] == null)
             {
-                MissionPanel.self.eggs[i] = ObjbLevel.rewardObj;
-                ObjbLevel.rewardObj.SetActive(true);
+                MissionPanel.self.eggs[i] = levelGrid.rewardObj;
+                levelGrid.rewardObj.SetActive(true);
                 
             }
-            if (MissionPanel.self.PetOpen[i] == null) MissionPanel.self.PetOpen[i] = ObjbLevel.rewardObj.transform.parent.gameObject;
+            if (MissionPanel.self.PetOpen[i] == null) MissionPanel.self.PetOpen[i] = levelGrid.rewardObj.transform.parent.gameObject;
             MissionPanel.self.DiamontCount[i]=levelData.starAllreward;
-            ObjbLevel.rewardObj.GetComponentInChildren<UILabel>().text = "x" + MissionPanel.self.DiamontCount[i];
+            levelGrid.rewardObj.GetComponentInChildren<UILabel>().text = "x" + MissionPanel.self.DiamontCount[i];
             // Stored as "count-rest"; for example, 10 levels out of 30 mission items gives
             // "10-20".
             MissionPanel.self.levelManage[i] = levelData.levelcounts + "-" + (MissionItem.missionItem.Count - levelData.levelcounts);

@@ -36,10 +36,10 @@ public class DieOverPanel2 : MonoBehaviour
     void Awake()
     {
         all = transform.FindChild("all").gameObject;
-        TweenPosition biu = all.GetComponent<TweenPosition>();
-        curves = biu.animationCurve;
-        prePos = biu.from;
-        toPos = biu.to;
+        TweenPosition tween = all.GetComponent<TweenPosition>();
+        curves = tween.animationCurve;
+        prePos = tween.from;
+        toPos = tween.to;
     }
 
     void Start()

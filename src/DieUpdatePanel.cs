@@ -43,10 +43,10 @@ public class DieUpdatePanel : MonoBehaviour
         self = this;
         all = transform.FindChild("all").gameObject;
 
-        TweenPosition biu = all.GetComponent<TweenPosition>();
-        curves = biu.animationCurve;
-        prePos = biu.from;
-        toPos = biu.to;
+        TweenPosition tween = all.GetComponent<TweenPosition>();
+        curves = tween.animationCurve;
+        prePos = tween.from;
+        toPos = tween.to;
         fillCost.text = ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd_Max).rmbcost + "";
     }
 

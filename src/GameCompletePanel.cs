@@ -285,13 +285,13 @@ public class GameCompletePanel : MonoBehaviour {
 					MissionPanel.self.NextPage (MissionPanel.self.levelID + 1);
 					// Snaps the scroll view to the spring target and moves clipOffset by the same
 					// amount, so the new page is shown without the spring animation.
-					SpringPanel pan = MissionPanel.self.levelScroll.GetComponent<SpringPanel> ();
-					Vector3 t = MissionPanel.self.levelScroll.transform.localPosition;
-					t.x = pan.target.x;
-					MissionPanel.self.levelScroll.transform.localPosition = t;
-					Vector2 ve = MissionPanel.self.levelScroll.panel.clipOffset;
-					ve.x = -t.x;
-					MissionPanel.self.levelScroll.panel.clipOffset = ve;
+					SpringPanel spring = MissionPanel.self.levelScroll.GetComponent<SpringPanel> ();
+					Vector3 scrollPos = MissionPanel.self.levelScroll.transform.localPosition;
+					scrollPos.x = spring.target.x;
+					MissionPanel.self.levelScroll.transform.localPosition = scrollPos;
+					Vector2 clipOffset = MissionPanel.self.levelScroll.panel.clipOffset;
+					clipOffset.x = -scrollPos.x;
+					MissionPanel.self.levelScroll.panel.clipOffset = clipOffset;
 					UIManager.instance.ShowPanel ("Panel_MISSION_New", 0, true);
 				} else {
 					UIManager.instance.HidePanel ("Panel_MISSION_New", false);

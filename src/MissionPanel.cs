@@ -76,12 +76,12 @@ public class MissionPanel : MonoBehaviour
         animCurv = TP.animationCurve;
         for (int i = 0; i < eggs.Length; i++)
         {
-            UILabel temp = eggs[i].GetComponentInChildren<UILabel>();
-            if (temp != null)
+            UILabel label = eggs[i].GetComponentInChildren<UILabel>();
+            if (label != null)
             {
                 // Every egg label reads DiamontCount with the same index, so DiamontCount needs at
                 // least as many entries as eggs.
-                temp.text = "X" + DiamontCount[i];
+                label.text = "X" + DiamontCount[i];
             }
         }
         sp = levelScroll.GetComponent<SpringPanel>();
@@ -351,9 +351,9 @@ public class MissionPanel : MonoBehaviour
         // A page index outside levelManage counts as not fully starred.
         if (levelManage == null || levelManage.Length <= leveld)
             return  false;
-        var temp = levelManage[leveld].Split('-');
-        int lNum = int.Parse(temp[0]);
-        int offset = int.Parse(temp[1]);
+        var group = levelManage[leveld].Split('-');
+        int lNum = int.Parse(group[0]);
+        int offset = int.Parse(group[1]);
         for (int i = offset; i < offset + lNum; i++)
         {
             // Mission ids are offset + 1 onward, so they are 1-based; every mission on the page
@@ -399,8 +399,8 @@ public class MissionPanel : MonoBehaviour
             }
             #endregion
             #region 升级界面
-            GameObject epo = UIManager.instance.GetPanel("RoleupPanel");
-            if (epo != null && epo.activeSelf)
+            GameObject roleupPanel = UIManager.instance.GetPanel("RoleupPanel");
+            if (roleupPanel != null && roleupPanel.activeSelf)
             {
                 return;
             }
@@ -492,15 +492,15 @@ public class MissionPanel : MonoBehaviour
         float dis = 0;
         dis = sp.target.x;
         // Page index = |target x / page width|; a target of -960 with width 480 gives page 2.
-        int leid = Mathf.Abs((int)(dis / Viewwidth));
+        int pageIndex = Mathf.Abs((int)(dis / Viewwidth));
         isLastEqu = viewpos[0] != viewpos[1];//是否一直在变化
         viewpos[tempcount % 2] = levelScroll.transform.localPosition.x;
         // The page changes only after the scroll has held still for two samples in a row, so
         // passing pages during a drag do not switch the effects.
-        if (!isLastEqu && viewpos[0] == viewpos[1] && levelID != leid)
+        if (!isLastEqu && viewpos[0] == viewpos[1] && levelID != pageIndex)
         {
             LevelEffects[levelID].SetActive(false);
-            levelID = leid;
+            levelID = pageIndex;
             LevelEffects[levelID].SetActive(true);
             isBigLevelComp = updateThroughGift(levelID);
 

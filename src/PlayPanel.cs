@@ -408,11 +408,11 @@ public class PlayPanel : MonoBehaviour
     {
 
         MagnetCDbutton.SetActive(PlayerControl.self.magnetTime>0);
-        int k= (int)PlayerControl.self.invincibleStopTime;          
-        AmourObject.SetActive(k>0);
+        int invincibleTime= (int)PlayerControl.self.invincibleStopTime;          
+        AmourObject.SetActive(invincibleTime>0);
         // The "00:0" prefix assumes the shield time is below 10; 5 shows "00:05".
         if(AmourTime.gameObject.activeSelf)
-            AmourTime.text="00:0"+k;
+            AmourTime.text="00:0"+invincibleTime;
         if (MagentTime.gameObject.activeSelf) {
             int i = (int)PlayerControl.self.magnetTime;
             // A magnet time of 10 or more drops the zero pad, so 12 shows "00:12" and 7 shows

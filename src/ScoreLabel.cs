@@ -9,8 +9,8 @@ public class ScoreLabel : MonoBehaviour
     {
         // Follows a world point each frame by going from the main camera to screen to the UI
         // camera. z is zeroed so the label stays on the UI plane.
-        Vector3 worldPos = Camera.main.WorldToScreenPoint(position);
-        Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(worldPos);
+        Vector3 screenPos = Camera.main.WorldToScreenPoint(position);
+        Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
         uiPos.z = 0;
         transform.position = uiPos;
     }

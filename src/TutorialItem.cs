@@ -18,8 +18,8 @@ public class TutorialItem : MonoBehaviour
 
 	void Update()
 	{
-		Vector3 worldPos = Camera.main.WorldToScreenPoint(target.position);
-		Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(worldPos);
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(target.position);
+		Vector3 uiPos = UICamera.currentCamera.ScreenToWorldPoint(screenPos);
 		uiPos.z = 0;
 		transform.position = uiPos;	
 	}
