@@ -450,7 +450,7 @@ public class GameCompletePanel : MonoBehaviour {
 		if ( timeArea.activeSelf ){
 			guideContent.SetActive (false);
 			if (PlayerControl.self.GetMaxHp () < 5) {
-				GameObject t = UIManager.instance.ShowPanel ("RoleupPanel", 600, true);
+				UIManager.instance.ShowPanel ("RoleupPanel", 600, true);
 
 			}
 		}

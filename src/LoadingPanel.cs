@@ -70,7 +70,6 @@ public class LoadingPanel : MonoBehaviour {
 	
 	
 	void Update ( ){
-		bool flag = true;
 		
 		if (asy == null) {
 			return;
@@ -80,7 +79,7 @@ public class LoadingPanel : MonoBehaviour {
 		// After the scene has loaded, the game stays paused (timeScale 0) until DoRecord has no
 		// remaining records and the config is loaded. For example, with progress 1 and 3 of 4
 		// records done the bar shows 0.15 + 0.75 × 0.85, about 79%.
-		if (flag && asy.isDone)
+		if (asy.isDone)
 		{
 			DoRecord record = DoRecord.Instance;
 			if (record == null || record.GetRemainCount() == 0)
@@ -90,8 +89,7 @@ public class LoadingPanel : MonoBehaviour {
 					Time.timeScale = 1f;
 					setPercent(1.0f);
 					
-					UIManager uiManager = UIManager.instance;
-					uiManager.HidePanel("Panel_LOADING", false);
+					UIManager.instance.HidePanel("Panel_LOADING", false);
 					showNextPanel();
 					
 					// Clearing asy stops further updates, so the next panel is shown only once.

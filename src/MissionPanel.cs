@@ -489,8 +489,7 @@ public class MissionPanel : MonoBehaviour
                 }
             }
         }
-        float dis = 0;
-        dis = sp.target.x;
+        float dis = sp.target.x;
         // Page index = |target x / page width|; a target of -960 with width 480 gives page 2.
         int pageIndex = Mathf.Abs((int)(dis / Viewwidth));
         isLastEqu = viewpos[0] != viewpos[1];//是否一直在变化

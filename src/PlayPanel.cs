@@ -245,7 +245,7 @@ public class PlayPanel : MonoBehaviour
 
     IEnumerator UpdateEffect()
     {
-        TweenScale t = (TweenScale)changeHeart.GetComponent<TweenScale>();
+        TweenScale t = changeHeart.GetComponent<TweenScale>();
         t.enabled = true;
         t.ResetToBeginning();
         t.PlayForward();
