@@ -152,7 +152,7 @@ public class BezierHongBao: MonoBehaviour
         // Clicking sends the envelope back off screen and starts a new 60-second wait before the
         // dialog opens.
         ReStart();
-        GameObject content = (GameObject)Instantiate(hongBaoDialog);
+        GameObject content = Instantiate(hongBaoDialog);
         content.transform.parent = this.gameObject.transform;
         content.transform.localPosition = new Vector3(0, 0, 0);
         content.transform.localScale = new Vector3(1, 1, 1);

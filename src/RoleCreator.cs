@@ -43,7 +43,7 @@ public class RoleCreator : MonoBehaviour
         // missing key.
         for (int i = 0; i < dic.Count; i++)
         {
-            GameObject obj = Instantiate<GameObject>(PrefabObj as GameObject);
+            GameObject obj = Instantiate<GameObject>(PrefabObj);
             RoleCreateGrid grid = obj.GetComponent<RoleCreateGrid>();
             if (grid == null)
             {

@@ -22,7 +22,7 @@ public class RoleUpCreator : MonoBehaviour
         DieUpdatePanel.self.Roles = new GameObject[dic.Count];
         for (int i = 0; i < dic.Count; i++)
         {
-            GameObject obj = Instantiate<GameObject>(PrefabObj as GameObject);
+            GameObject obj = Instantiate<GameObject>(PrefabObj);
             RoleCreateGrid grid = obj.GetComponent<RoleCreateGrid>();
             if (grid == null)
             {

@@ -31,14 +31,14 @@ public class ShopCreator : MonoBehaviour
             // tests "bottom" separately.
             if (goods[i].posKey.Contains("top"))
             {
-                obj = Instantiate<GameObject>(PrefabObj[0] as GameObject);
+                obj = Instantiate<GameObject>(PrefabObj[0]);
                 obj.transform.parent = transRoot[0];
                 
 
             }
             else
             {
-                obj = Instantiate<GameObject>(PrefabObj[1] as GameObject);
+                obj = Instantiate<GameObject>(PrefabObj[1]);
                 obj.transform.parent = transRoot[1];
                 
             }

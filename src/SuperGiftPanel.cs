@@ -53,9 +53,9 @@ public class SuperGiftPanel : UnityEngine.MonoBehaviour {
 
     public void PaySuccess() {
         gameObject.SetActive (false);
-		if (((bool)RoleRelatePanel.self) && RoleRelatePanel.self.gameObject.activeSelf) {
+		if (RoleRelatePanel.self && RoleRelatePanel.self.gameObject.activeSelf) {
 			PublicMenuPanel.self.UpdateCurrencyCount ();
-		} else if (((bool)ToolsRelatePanel.self) && ToolsRelatePanel.self.gameObject.activeSelf) {
+		} else if (ToolsRelatePanel.self && ToolsRelatePanel.self.gameObject.activeSelf) {
 			ToolsRelatePanel.self.OnAdjustBoxPos ();
 			ToolsRelatePanel.self.UpdateCurrencyCount ();
 		} else if (PlayPanel.self != null && PlayPanel.self.gameObject.activeSelf) {

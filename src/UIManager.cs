@@ -59,7 +59,7 @@ public class UIManager : MonoBehaviour
 		if(Screen.height > 720 && Screen.height*1.0f/Screen.width > 0.7f)
 			UIRoot.GetComponent<UIRoot>().manualHeight = 850;
 
-		moveBG = (GameObject)Instantiate((GameObject)Resources.Load("tempprefab/MoveBackground"));
+		moveBG = Instantiate((GameObject)Resources.Load("tempprefab/MoveBackground"));
 		moveBG.transform.parent = UIRoot;
 		moveBG.transform.localScale = Vector3.one;
 		moveBG.transform.localPosition = Vector3.zero + Vector3.forward * (-1000f);
@@ -105,7 +105,7 @@ public class UIManager : MonoBehaviour
 				WDebug.WLog("Resource/tempprefab/" + panelName + " don't exist!");
 				return null;
 			}
-			panel = (GameObject)Instantiate(go);
+			panel = Instantiate(go);
 			panel.transform.SetParent(UIRoot);
 			panel.transform.localScale = Vector3.one;
 			panel.transform.localPosition = Vector3.zero + Vector3.forward * (-priority);
@@ -251,7 +251,7 @@ public class UIManager : MonoBehaviour
 	{
 		GameObject obj;
 		if(needLoad)
-			obj = (GameObject)GameObject.Instantiate(child);
+			obj = GameObject.Instantiate(child);
 		else
 			obj = child;
 

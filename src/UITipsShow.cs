@@ -14,7 +14,7 @@ public class UITipsShow : MonoBehaviour {
 
 	public void showAlertTip(string tip){
 		// Each tip is a fresh clone of the template, so several tips can show at once.
-		GameObject obj =  GameObject.Instantiate(AlertTip) as GameObject;
+		GameObject obj =  GameObject.Instantiate(AlertTip);
 		obj.SetActive(true);
 		obj.GetComponent<AlertItem>().showTip(tip);
 		obj.transform.parent = AlertTipPanel.transform;
