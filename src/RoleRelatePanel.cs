@@ -617,9 +617,7 @@ public class RoleRelatePanel : MonoBehaviour
                 // This clamp only changes the local copy and has no effect after this point.
                 level = ConfigManager.Instance.RoleMaxLevel - 1;
                 paybtns.BuyRole.gameObject.SetActive(false);
-                string tmpText = "x" + Hconfig.level;
-
-                curLevel.text = tmpText;
+                curLevel.text = "x" + Hconfig.level;
                 curLife.text = "x" + Hconfig.life;
                 curBullet.text = "x" + Hconfig.bulletSize;
 
@@ -641,9 +639,7 @@ public class RoleRelatePanel : MonoBehaviour
                 // Shows how many levels remain; with a maximum of 10 and level 3, the label reads
                 // 7.
                 Morelevel.text = ""+(ConfigManager.Instance.RoleMaxLevel - Hconfig.level);
-                string tmpText = "x" + Hconfig.level;
-
-                curLevel.text = tmpText;
+                curLevel.text = "x" + Hconfig.level;
                 curLife.text = "x" + Hconfig.life;
                 curBullet.text = "x" + Hconfig.bulletSize;
 
