@@ -49,9 +49,9 @@ public class PublicMenuPanel : MonoBehaviour
         this.gameObject.SetActive(false);
         UIManager.instance.HidePanel("Role_Panel");
         // Starts loading the scene first so the loading panel can watch that operation.
-        AsyncOperation a = Application.LoadLevelAsync("opening");
-        GameObject  b = UIManager.instance.ShowPanel("Panel_LOADING", 500, true);
-        b.GetComponent<LoadingPanel>().setNextPanel(a, "LogoMAIN", false, "opening");
+        AsyncOperation gameAO = Application.LoadLevelAsync("opening");
+        GameObject  loadObj = UIManager.instance.ShowPanel("Panel_LOADING", 500, true);
+        loadObj.GetComponent<LoadingPanel>().setNextPanel(gameAO, "LogoMAIN", false, "opening");
     }
     public void OnAction()
     {
@@ -85,11 +85,11 @@ public class PublicMenuPanel : MonoBehaviour
         // Loops until an unlocked role is drawn; if none is unlocked this never returns.
         while (isGetIndex)
         {
-            int temp = Random.Range(1, RoleCreator.Instance.Roles.Count + 1);
-            if (GameRecordUtil.IsRoleOpen(temp))
+            int roleId = Random.Range(1, RoleCreator.Instance.Roles.Count + 1);
+            if (GameRecordUtil.IsRoleOpen(roleId))
             {
-                MonoBehaviour.print("get index!!!  " + temp);
-                return temp;
+                MonoBehaviour.print("get index!!!  " + roleId);
+                return roleId;
             }
         }
         return 1;

@@ -18,13 +18,13 @@ public class RoleCreateGrid : MonoBehaviour
         if (roleTrans != null && roleTrans.childCount == 0)
         {
             hd = role;
-            GameObject btn = Instantiate(Resources.Load("prefab/chr/UI_"+role.prefab, typeof(GameObject))) as GameObject;
-            btn.SetActive(true);
-            btn.transform.parent = roleTrans;
+            GameObject model = Instantiate(Resources.Load("prefab/chr/UI_"+role.prefab, typeof(GameObject))) as GameObject;
+            model.SetActive(true);
+            model.transform.parent = roleTrans;
             // The loaded model is authored at a tiny scale, so it is blown up to be visible under
             // the UI root.
-            btn.transform.localScale = new Vector3(16000f, 16000f, 16000f);
-            btn.transform.localPosition = Vector3.zero;
+            model.transform.localScale = new Vector3(16000f, 16000f, 16000f);
+            model.transform.localPosition = Vector3.zero;
 
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.localPosition = Vector3.zero;

@@ -21,9 +21,9 @@ public class RoleGiftPanel : MonoBehaviour
 	{
         GameObject panel = UIManager.instance.ShowPanel("RoleGiftPanel", 0, true);
 
-        RoleGiftPanel temp = panel.GetComponent<RoleGiftPanel>();
+        RoleGiftPanel giftPanel = panel.GetComponent<RoleGiftPanel>();
 
-        temp.Init(config);
+        giftPanel.Init(config);
 	}
 
     public void Init(SuggestsConfig config)

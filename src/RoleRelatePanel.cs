@@ -324,20 +324,20 @@ public class RoleRelatePanel : MonoBehaviour
         {
             // Chooses the second rotating object for an unlocked role and the first for a locked
             // one; only unlocked roles go on to animate the third.
-            var a = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
-            GameObject g;
-            if (a)
+            var isOpen = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
+            GameObject rotateObj;
+            if (isOpen)
             {
-                g = AppearConEff.Rotate[1];
+                rotateObj = AppearConEff.Rotate[1];
             }
             else
             {
-                g = AppearConEff.Rotate[0];
+                rotateObj = AppearConEff.Rotate[0];
             }
-            if (g != null)
+            if (rotateObj != null)
             {
-                g.SetActive(true);
-                var tw = TweenRotation.Begin(g, AppearEff.outTime3, Quaternion.Euler(AppearEff.Rotate.to));
+                rotateObj.SetActive(true);
+                var tw = TweenRotation.Begin(rotateObj, AppearEff.outTime3, Quaternion.Euler(AppearEff.Rotate.to));
                 tw.ResetToBeginning();
                 tw.from = AppearEff.Rotate.from;
                 tw.to = AppearEff.Rotate.to;
@@ -345,7 +345,7 @@ public class RoleRelatePanel : MonoBehaviour
                 tw.duration = AppearEff.outTime2;
                 tw.PlayForward();
                 tw.eventReceiver = gameObject;
-                if (a)
+                if (isOpen)
                 {
                     tw.callWhenFinished = "ComeOutEnd3_1";
                 }

@@ -34,17 +34,17 @@ public class RoleSelectGrid : MonoBehaviour
         if (roleTrans != null && roleTrans.childCount == 0)
         {
             hd = role;
-            GameObject btn = Instantiate(Resources.Load("prefab/chr/UI_" + role.prefab, typeof(GameObject))) as GameObject;
-            btn.SetActive(true);
-            btn.transform.parent = roleTrans;
-            btn.transform.localScale = new Vector3(16000f, 16000f, 16000f);
-            btn.transform.localPosition = Vector3.zero;
+            GameObject model = Instantiate(Resources.Load("prefab/chr/UI_" + role.prefab, typeof(GameObject))) as GameObject;
+            model.SetActive(true);
+            model.transform.parent = roleTrans;
+            model.transform.localScale = new Vector3(16000f, 16000f, 16000f);
+            model.transform.localPosition = Vector3.zero;
 
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.localPosition = Vector3.zero;
             name.text = "" + role.desc;
 
-            playerAnimator = btn.GetComponent<Animator>();
+            playerAnimator = model.GetComponent<Animator>();
             // Every hero except id 1 shows the effect object.
             effectObj.SetActive(role.heroId != 1);
 
@@ -91,7 +91,7 @@ public class RoleSelectGrid : MonoBehaviour
             }
             if (hd.heroId == 1 || hd.heroId == 3 || hd.heroId == 6 || hd.heroId == 7)
             {
-                btn.GetComponentInChildren<Animator>().Play("standnew");
+                model.GetComponentInChildren<Animator>().Play("standnew");
             }
 
             // Toggles the pause flag every 4 seconds, starting at once; hero 4 starts paused-true,

@@ -34,18 +34,18 @@ public class RoleSelectPanel : MonoBehaviour
 
     private void UpdateRole()
     {
-        List<HeroData> tmpSource = new List<HeroData>();
-        List<int> temLst = ConfigManager.Instance.GetRoleChangeList(GameRecordUtil.GetInt("RoleID"));
+        List<HeroData> heroes = new List<HeroData>();
+        List<int> roleIds = ConfigManager.Instance.GetRoleChangeList(GameRecordUtil.GetInt("RoleID"));
 
-        foreach (var item in temLst)
+        foreach (var item in roleIds)
         {
             // Takes at most the first three roles from the change list.
-            if (tmpSource.Count < 3)
+            if (heroes.Count < 3)
             {
-                tmpSource.Add(ConfigManager.Instance.GetHeroConfig(item));
+                heroes.Add(ConfigManager.Instance.GetHeroConfig(item));
             }
         }
-        foreach (HeroData hero in tmpSource)
+        foreach (HeroData hero in heroes)
         {
             RoleSelectGrid grid = NGUITools.AddChild(roleTras.gameObject, PrefabObj).GetComponent<RoleSelectGrid>();
             grid.CreateGridData(hero);
