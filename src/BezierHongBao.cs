@@ -22,11 +22,11 @@ public class BezierHongBao: MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        System.DateTime i;
+        System.DateTime lastDate;
         // Falls back to yesterday when nothing is stored, so a first run starts a fresh day count.
-        System.DateTime.TryParse(PlayerPrefs.GetString("HongBaoDateTime", System.DateTime.Now.AddDays(-1).ToString()), out i);
+        System.DateTime.TryParse(PlayerPrefs.GetString("HongBaoDateTime", System.DateTime.Now.AddDays(-1).ToString()), out lastDate);
         System.DateTime now = System.DateTime.Now;
-        if (DateDiff(now, i) == 0)
+        if (DateDiff(now, lastDate) == 0)
         {
             // Same calendar day: resume today's count. Otherwise the count resets to 1.
             index = PlayerPrefs.GetInt("HongBaoNum", 1);
@@ -126,11 +126,11 @@ public class BezierHongBao: MonoBehaviour
             // Each curve takes about 20 seconds of scaled time (deltaTime / 20 per frame until
             // time reaches 1), so a full flight takes about 40 seconds.
             time += Time.deltaTime / 20;
-            Vector3 vector3;
-            vector3.x = (int)bezier.GetPointAtTime(time).x;
-            vector3.y = (int)bezier.GetPointAtTime(time).y;
-            vector3.z = (int)bezier.GetPointAtTime(time).z;
-            obj.transform.localPosition = vector3;
+            Vector3 position;
+            position.x = (int)bezier.GetPointAtTime(time).x;
+            position.y = (int)bezier.GetPointAtTime(time).y;
+            position.z = (int)bezier.GetPointAtTime(time).z;
+            obj.transform.localPosition = position;
         }
         else if (time >= 1)
         {

@@ -45,7 +45,7 @@ public class HongBaoDialog : MonoBehaviour
     //屏蔽触碰
     private bool hideTouch;
     //当前帧开始计数
-    private float curTime2;
+    private float frameTime;
     //间隔时间
     private float deltaTime;
     //上一帧开始计数
@@ -54,7 +54,7 @@ public class HongBaoDialog : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        curTime2 = 0;
+        frameTime = 0;
         deltaTime = 0;
         lastFrameTime = Time.realtimeSinceStartup;
 
@@ -96,9 +96,9 @@ public class HongBaoDialog : MonoBehaviour
     {
         if (progressPause) return;
 
-        curTime2 = Time.realtimeSinceStartup;
-        deltaTime = curTime2 - lastFrameTime;
-        lastFrameTime = curTime2;
+        frameTime = Time.realtimeSinceStartup;
+        deltaTime = frameTime - lastFrameTime;
+        lastFrameTime = frameTime;
 
         curTime += deltaTime;
         // closeTime / 2 is integer division, so the animation switches at 3 seconds.
