@@ -35,9 +35,9 @@ public class CurrShopPanel : MonoBehaviour {
         // Exactly six entries are made, so fewer than six goods throws ArgumentOutOfRangeException
         // and extra goods are not shown.
         for (int i = 0; i < 6; i++) {
-            GameObject a = NGUITools.AddChild(shopParents, shopItemUI);
-            a.name = "Shop_" + i;
-            ShopCreatorGrid shop = a.GetComponent<ShopCreatorGrid>();
+            GameObject item = NGUITools.AddChild(shopParents, shopItemUI);
+            item.name = "Shop_" + i;
+            ShopCreatorGrid shop = item.GetComponent<ShopCreatorGrid>();
             shop.CreateGridData(datas[i]);
             shopItemUIList.Add(shop);
         }

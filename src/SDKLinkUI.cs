@@ -170,11 +170,11 @@ public class SDKLinkUI : MonoBehaviour
 			// Every entry needs three integer parts, or parsing throws and the items before it
 			// stay granted.
 			string[] itemAttr = itemInfo.Split('_');
-			int index1 = int.Parse(itemAttr[0]);
-			int index2 = int.Parse(itemAttr[1]);
-			int index3 = int.Parse(itemAttr[2]);
+			int itemType = int.Parse(itemAttr[0]);
+			int itemId = int.Parse(itemAttr[1]);
+			int itemCount = int.Parse(itemAttr[2]);
 			
-			alertStr += addSingleItem(index1, index2, index3);
+			alertStr += addSingleItem(itemType, itemId, itemCount);
 		}
 
 		UITipsShow.self.showAlertTip(alertStr);
@@ -210,11 +210,11 @@ public class SDKLinkUI : MonoBehaviour
             WDebug.WLog(item);
 
 			string[] itemAttr = itemInfo.Split('_');
-			int index1 = int.Parse(itemAttr[0]);
-			int index2 = int.Parse(itemAttr[1]);
-			int index3 = int.Parse(itemAttr[2]);
+			int itemType = int.Parse(itemAttr[0]);
+			int itemId = int.Parse(itemAttr[1]);
+			int itemCount = int.Parse(itemAttr[2]);
 
-			alertStr += addSingleItem(index1, index2, index3);
+			alertStr += addSingleItem(itemType, itemId, itemCount);
 		}
 
 		UITipsShow.self.showAlertTip(alertStr);

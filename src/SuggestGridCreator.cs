@@ -146,8 +146,8 @@ public class SuggestGridCreator : MonoBehaviour {
 	//获取grid在列表中的索引
 	private int GetIndex(SuggestGrid grid) {
 		// Matches by reference, not by payID.
-		int index = mGridList.FindIndex(delData =>{
-			if(grid != delData){
+		int index = mGridList.FindIndex(item =>{
+			if(grid != item){
 				return false;
 			}
 			return true;

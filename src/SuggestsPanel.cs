@@ -267,12 +267,12 @@ public class SuggestsPanel : MonoBehaviour
         {
             GameObject uiRole = Instantiate(Resources.Load("prefab/chr/" + data.uiPrefab, typeof(GameObject))) as GameObject;
 
-            GameObject temp = NGUITools.AddChild(showContainer, uiRole);
+            GameObject avatar = NGUITools.AddChild(showContainer, uiRole);
             // The role prefab is scaled up heavily and turned 180 degrees so it faces the camera
             // inside the UI container.
-            temp.transform.localScale = new Vector3(12000f, 12000f, 12000f);
-            temp.transform.localEulerAngles = new Vector3(0, 180, 0);
-            temp.name = "AVTAR";
+            avatar.transform.localScale = new Vector3(12000f, 12000f, 12000f);
+            avatar.transform.localEulerAngles = new Vector3(0, 180, 0);
+            avatar.name = "AVTAR";
 
             // Only the loaded template is destroyed; AddChild made a separate copy that stays
             // under showContainer.

@@ -75,40 +75,40 @@ public class ToolsRelatePanel : MonoBehaviour {
         if (AppearConEff.center1 != null)
         {
             AppearConEff.center1.transform.localPosition = AppearEff.center1.from;
-            TweenPosition temp = AppearConEff.center1.GetComponent<TweenPosition>();
-            if (temp != null)
+            TweenPosition tween = AppearConEff.center1.GetComponent<TweenPosition>();
+            if (tween != null)
             {
-                temp.enabled = false;
+                tween.enabled = false;
             }
         }
 
         if (AppearConEff.center2 != null)
         {
             AppearConEff.center2.transform.localPosition = AppearEff.center2.from;
-            TweenPosition temp = AppearConEff.center2.GetComponent<TweenPosition>();
-            if (temp != null)
+            TweenPosition tween = AppearConEff.center2.GetComponent<TweenPosition>();
+            if (tween != null)
             {
-                temp.enabled = false;
+                tween.enabled = false;
             }
         }
 
         if (AppearConEff.center3 != null)
         {
             AppearConEff.center3.transform.localPosition = AppearEff.center3.from;
-            TweenPosition temp = AppearConEff.center3.GetComponent<TweenPosition>();
-            if (temp != null)
+            TweenPosition tween = AppearConEff.center3.GetComponent<TweenPosition>();
+            if (tween != null)
             {
-                temp.enabled = false;
+                tween.enabled = false;
             }
         }
 
         if (AppearConEff.center4 != null)
         {
             AppearConEff.center4.transform.localPosition = AppearEff.center4.from;
-            TweenPosition temp = AppearConEff.center4.GetComponent<TweenPosition>();
-            if (temp != null)
+            TweenPosition tween = AppearConEff.center4.GetComponent<TweenPosition>();
+            if (tween != null)
             {
-                temp.enabled = false;
+                tween.enabled = false;
             }
         }
 
@@ -128,12 +128,12 @@ public class ToolsRelatePanel : MonoBehaviour {
         // together; each step starts from the previous step's finish callback.
         if (AppearConEff.center1 != null && AppearEff.center1.from != AppearEff.center1.to)
         {
-            TweenPosition temp = TweenPosition.Begin(AppearConEff.center1, AppearEff.outTime1, AppearEff.center1.to);
-            temp.from = AppearEff.center1.from;
-            temp.to = AppearEff.center1.to;
-            temp.PlayForward();
-            temp.eventReceiver = gameObject;
-            temp.callWhenFinished = "MoveEnd1";
+            TweenPosition tween = TweenPosition.Begin(AppearConEff.center1, AppearEff.outTime1, AppearEff.center1.to);
+            tween.from = AppearEff.center1.from;
+            tween.to = AppearEff.center1.to;
+            tween.PlayForward();
+            tween.eventReceiver = gameObject;
+            tween.callWhenFinished = "MoveEnd1";
         }
     }
 
@@ -141,12 +141,12 @@ public class ToolsRelatePanel : MonoBehaviour {
     {
         if (AppearConEff.center2 != null && AppearEff.center2.from != AppearEff.center2.to)
         {
-            TweenPosition temp = TweenPosition.Begin(AppearConEff.center2, AppearEff.outTime2, AppearEff.center2.to);
-            temp.from = AppearEff.center2.from;
-            temp.to = AppearEff.center2.to;
-            temp.PlayForward();
-            temp.eventReceiver = gameObject;
-            temp.callWhenFinished = "MoveEnd2";
+            TweenPosition tween = TweenPosition.Begin(AppearConEff.center2, AppearEff.outTime2, AppearEff.center2.to);
+            tween.from = AppearEff.center2.from;
+            tween.to = AppearEff.center2.to;
+            tween.PlayForward();
+            tween.eventReceiver = gameObject;
+            tween.callWhenFinished = "MoveEnd2";
         }
     }
 
@@ -154,29 +154,29 @@ public class ToolsRelatePanel : MonoBehaviour {
     {
         if (AppearConEff.center3 != null && AppearEff.center3.from != AppearEff.center3.to)
         {
-            TweenPosition temp = TweenPosition.Begin(AppearConEff.center3, AppearEff.outTime3, AppearEff.center3.to);
-            temp.from = AppearEff.center3.from;
-            temp.to = AppearEff.center3.to;
-            temp.PlayForward();
-            temp.eventReceiver = gameObject;
-            temp.callWhenFinished = "MoveEnd3";
+            TweenPosition tween = TweenPosition.Begin(AppearConEff.center3, AppearEff.outTime3, AppearEff.center3.to);
+            tween.from = AppearEff.center3.from;
+            tween.to = AppearEff.center3.to;
+            tween.PlayForward();
+            tween.eventReceiver = gameObject;
+            tween.callWhenFinished = "MoveEnd3";
         }
     }
     public void MoveEnd3()
     {
         if (AppearConEff.left != null && AppearEff.left.from != AppearEff.left.to)
         {
-            TweenPosition temp = TweenPosition.Begin(AppearConEff.left, AppearEff.outTime4, AppearEff.left.to);
-            temp.from = AppearEff.left.from;
-            temp.to = AppearEff.left.to;
-            temp.PlayForward();
+            TweenPosition tween = TweenPosition.Begin(AppearConEff.left, AppearEff.outTime4, AppearEff.left.to);
+            tween.from = AppearEff.left.from;
+            tween.to = AppearEff.left.to;
+            tween.PlayForward();
         }
         if (AppearConEff.center4 != null && AppearEff.center4.from != AppearEff.center4.to)
         {
-            TweenPosition temp = TweenPosition.Begin(AppearConEff.center4, AppearEff.outTime4, AppearEff.center4.to);
-            temp.from = AppearEff.center4.from;
-            temp.to = AppearEff.center4.to;
-            temp.PlayForward();
+            TweenPosition tween = TweenPosition.Begin(AppearConEff.center4, AppearEff.outTime4, AppearEff.center4.to);
+            tween.from = AppearEff.center4.from;
+            tween.to = AppearEff.center4.to;
+            tween.PlayForward();
         }
     }
 

@@ -143,9 +143,9 @@ public class UIManager : MonoBehaviour
 
 	public void HideAllPanel()
 	{
-		foreach (var i in PanelsPool.Values)
+		foreach (var panel in PanelsPool.Values)
 		{
-			i.SetActive(false);
+			panel.SetActive(false);
 
 		}
 	}
