@@ -32,8 +32,7 @@ public class GameRecordUtil
     /// </summary>
     public static int  GetInt (string strKey)
     {
-        int retInt = int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode(strKey), MD5Code.Encode("0"))));
-        return retInt;
+        return int.Parse(MD5Code.Decode(PlayerPrefs.GetString(MD5Code.Encode(strKey), MD5Code.Encode("0"))));
     }
 
     public static int AddInt(string strKey, int add)

@@ -96,9 +96,7 @@ public class LogSender : TSingleton<LogSender>
 			return;
 		}
 
-		string dataStr = data;
-
-		JsonData jsdata = JsonMapper.ToObject(dataStr);
+		JsonData jsdata = JsonMapper.ToObject(data);
 
 		// 获取log上传条件的status,是否开关开启
 		if ((jsdata["status"] + string.Empty).Equals("1")
@@ -185,7 +183,7 @@ public class LogSender : TSingleton<LogSender>
 		//复活场景ID
 		float _mapID = ResurrectPoint.current != null ? ResurrectPoint.current.resurrectId : -1;
 		// The score is scaled by its multiplier and then truncated, e.g. 1234 * 1.5 = 1851.
-		float _pointTotal = (int)(TSingleton<TmpRecordMgr>.Instance.playerStat.Score * TSingleton<TmpRecordMgr>.Instance.playerStat.pointIncrease); ;
+		float _pointTotal = (int)(TSingleton<TmpRecordMgr>.Instance.playerStat.Score * TSingleton<TmpRecordMgr>.Instance.playerStat.pointIncrease);
 		//游戏时间
 		int _gameTime = (int)(Time.time - TSingleton<TmpRecordMgr>.Instance.playerStat.GameTime);
 		//获得金币总数

@@ -49,7 +49,7 @@ public class PrefabManager : MonoBehaviour {
 
 				if(instance==null)
 				{
-					GameObject mengoBase=(GameObject)Resources.Load("config/PrefabManager",typeof(GameObject)) as GameObject;
+					GameObject mengoBase=Resources.Load("config/PrefabManager",typeof(GameObject)) as GameObject;
 					// The component is taken from the loaded asset itself, not from an
 					// instantiated copy.
 					instance=mengoBase.GetComponent<PrefabManager>();
