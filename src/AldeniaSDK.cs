@@ -172,20 +172,20 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
             // int.Parse and stops the whole loop.
             if (giftOne.Length != 4)
                 continue;
-            PopGiftConfig tmp = new PopGiftConfig();
-            tmp.giftId = int.Parse(giftOne[0]);
-            tmp.panelId = int.Parse(giftOne[1]);
-            tmp.probability = int.Parse(giftOne[2]);
-            tmp.num = int.Parse(giftOne[3]);
+            PopGiftConfig gift = new PopGiftConfig();
+            gift.giftId = int.Parse(giftOne[0]);
+            gift.panelId = int.Parse(giftOne[1]);
+            gift.probability = int.Parse(giftOne[2]);
+            gift.num = int.Parse(giftOne[3]);
 			// Configs are grouped by panelId, and repeat calls append to the list, so the same
 			// gift can appear twice.
-			if(TSingleton<GiftManager>.Instance.popGiftList.ContainsKey(tmp.panelId))
+			if(TSingleton<GiftManager>.Instance.popGiftList.ContainsKey(gift.panelId))
 			{
-				TSingleton<GiftManager>.Instance.popGiftList[tmp.panelId].Add(tmp);
+				TSingleton<GiftManager>.Instance.popGiftList[gift.panelId].Add(gift);
 			}
 			else
 			{
-				TSingleton<GiftManager>.Instance.popGiftList.Add(tmp.panelId ,new List<PopGiftConfig>(){tmp});
+				TSingleton<GiftManager>.Instance.popGiftList.Add(gift.panelId ,new List<PopGiftConfig>(){gift});
 			}
         }
     }

@@ -388,21 +388,21 @@ public class ConfigManager : MonoBehaviour
     //get role change list
     public List<int> GetRoleChangeList(int id)
     {
-        RoleChangeList roleChangeList_1 = new RoleChangeList ();
+        RoleChangeList changeList = new RoleChangeList ();
         // TryGetValue overwrites the out variable with null on a miss, so an unknown id gets an
         // empty list: no role to change to.
-        roleChangeList.TryGetValue (id, out roleChangeList_1);
-        return roleChangeList_1 != null ? roleChangeList_1.idLists : new List<int>();
+        roleChangeList.TryGetValue (id, out changeList);
+        return changeList != null ? changeList.idLists : new List<int>();
     }
 
     //get boss talk data
     public BossTalk GetBossTalkData(int id)
     {
-        BossTalk bossTalk_1 = new BossTalk();
-        // On a miss TryGetValue sets bossTalk_1 to null, so callers get null; use IsHaveBossTalk
+        BossTalk bossTalk = new BossTalk();
+        // On a miss TryGetValue sets bossTalk to null, so callers get null; use IsHaveBossTalk
         // to check first.
-        bossTalkList.TryGetValue(id, out bossTalk_1);
-        return bossTalk_1;
+        bossTalkList.TryGetValue(id, out bossTalk);
+        return bossTalk;
     }
 
     public bool IsHaveBossTalk(int id)

@@ -171,7 +171,7 @@ public class DoRecord : MonoSingleton<DoRecord>
     [ContextMenu("SerializeObjects")]
     public void SerializeObjects(PlayerType player = null, string sceneName = "")
     {
-        Vector3 v3 = Vector3.zero;
+        Vector3 playerPos = Vector3.zero;
         if (player == null)
         {
             player = FindObjectOfType<PlayerType>();
@@ -181,13 +181,13 @@ public class DoRecord : MonoSingleton<DoRecord>
             }
             else
             {
-                v3 = player.transform.position;
+                playerPos = player.transform.position;
             }
         }
         else
         {
-            v3 = player.transform.position;
-            Debug.Log("当前场景：" + sceneName + "_位置:" + v3);
+            playerPos = player.transform.position;
+            Debug.Log("当前场景：" + sceneName + "_位置:" + playerPos);
         }
 
         RecordInfo[] children = GetComponentsInChildren<RecordInfo>();
@@ -197,7 +197,7 @@ public class DoRecord : MonoSingleton<DoRecord>
             // it is captured.
             for (int i = children.Length - 1; i >= 0; i--)
             {
-                recordDataList.Add(children[i].Serialized(i, v3));
+                recordDataList.Add(children[i].Serialized(i, playerPos));
                 DestroyImmediate(children[i].gameObject);
             }
 
@@ -323,8 +323,8 @@ public class DoRecord : MonoSingleton<DoRecord>
             int countDiff = firstLoadCount - count_1;
             // Takes at most countDiff entries from the front of the childless list, or all of them
             // if there are fewer.
-            int count_14 = recordDataList_2.Count == 0 ? 0 : recordDataList_2.Count > countDiff ? countDiff : recordDataList_2.Count;
-            for (int i = 0; i < count_14; i--, count_14--, i++)
+            int moveCount = recordDataList_2.Count == 0 ? 0 : recordDataList_2.Count > countDiff ? countDiff : recordDataList_2.Count;
+            for (int i = 0; i < moveCount; i--, moveCount--, i++)
             {
                 recordDataList_1.Add(recordDataList_2[i]);
                 recordDataList_2.RemoveAt(i);

@@ -135,9 +135,9 @@ public class GameRecordUtil
     }
 
     //设置货币
-    public static void SetCurrency(UICurrencyType type, int var)
+    public static void SetCurrency(UICurrencyType type, int count)
     {
-        SetInt("Currency" + type, var);
+        SetInt("Currency" + type, count);
 
         // CurrencyChanged is one-shot. It is cleared after firing, so a subscriber must register
         // again to hear about the next change.
@@ -345,14 +345,14 @@ public class GameRecordUtil
     //读取总共星星
     public static int GetTotalMissionStar()
     {
-        int error = 0;
+        int total = 0;
         // Sums missions 1 to 40 only.
         for (int i = 0; i < 40; i++)
         {
-            error += GetMissionStar(i + 1);
+            total += GetMissionStar(i + 1);
         }
 
-        return error;
+        return total;
     }
 
     //检查是否拥有了金冠小熊

@@ -45,11 +45,11 @@ public class GiftManager : ZPStudio.TSingleton<GiftManager>
         curShowGiftName = string.Empty;
         if (pageId != -1)
         {
-            List<PopGiftConfig> li= null ;
-            popGiftList.TryGetValue(pageId,out li);
-            if (li != null)
+            List<PopGiftConfig> gifts= null ;
+            popGiftList.TryGetValue(pageId,out gifts);
+            if (gifts != null)
             {
-                foreach (PopGiftConfig cfg in li)
+                foreach (PopGiftConfig cfg in gifts)
                 {
                     // probability is a percent, so 30 wins about 30% of rolls; num caps how many
                     // times a gift can be queued.

@@ -49,10 +49,10 @@ public class PrefabManager : MonoBehaviour {
 
 				if(instance==null)
 				{
-					GameObject mengoBase=Resources.Load("config/PrefabManager",typeof(GameObject)) as GameObject;
+					GameObject managerPrefab=Resources.Load("config/PrefabManager",typeof(GameObject)) as GameObject;
 					// The component is taken from the loaded asset itself, not from an
 					// instantiated copy.
-					instance=mengoBase.GetComponent<PrefabManager>();
+					instance=managerPrefab.GetComponent<PrefabManager>();
 				}
 
 				// Makes the next lookup rebuild the index for the newly found instance.
@@ -78,14 +78,14 @@ public class PrefabManager : MonoBehaviour {
 		DoRecordConfig config=DoRecordConfig.getInstance();
 		foreach(KeyValuePair<int,string> it in DoRecordConfig.mapConfig  )
 		{
-			string tem=it.Value;
+			string path=it.Value;
 			int prefabID=it.Key;
 			
 			PrefabInfoData prefabInfo=new PrefabInfoData();
 			
 			prefabInfo.prefabID=prefabID;
 			// Each mapConfig value is used as a Resources path, and prefabPath is left unset.
-			prefabInfo.prefab=Resources.Load(tem,typeof(GameObject)) as GameObject;
+			prefabInfo.prefab=Resources.Load(path,typeof(GameObject)) as GameObject;
 			
 			prefabList.Add ( prefabInfo);
 		}

@@ -34,8 +34,8 @@ public class UnityActivity
                     {
                         // The trimmed switch string must match a Log.LogType name exactly; any
                         // parse failure falls back to Release logging.
-                        Log.LogType lp = (Log.LogType)System.Enum.Parse(typeof(Log.LogType), logSwitch);
-                        Log.SetLogType(lp);
+                        Log.LogType logType = (Log.LogType)System.Enum.Parse(typeof(Log.LogType), logSwitch);
+                        Log.SetLogType(logType);
                     }
                     catch (System.Exception ex)
                     {
