@@ -149,7 +149,7 @@ class LogPageManager
         if (mJavaClass != null)
         {
             WDebug.WLog("界面展示日志:" + jsonData);
-            mJavaClass.CallStatic("sendPageLogT", 10, jsonData, string.Empty);
+            mJavaClass.CallStatic("sendPageLogT", logClientID, jsonData, string.Empty);
         }
         // The counts are cleared even when no Java class exists off Android, so they are lost
         // there.

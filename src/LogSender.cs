@@ -218,7 +218,7 @@ public class LogSender : TSingleton<LogSender>
 	{
 		WDebug.WLog("计费日志");
 		
-		int logId = 3;
+		int logId = (int)LogType.CHARGE_TYPE;
 
 		if (!checkConditions(logId))
 		{
