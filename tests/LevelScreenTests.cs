@@ -1,4 +1,4 @@
-// The in-level screens' jobs (B5, B9-B12, B15 of the jobs list), each through the game's own classes and the panels
+// The in-level screens' jobs, each through the game's own classes and the panels
 // a level opens, then the rules they rest on. The level's objects come from Resources/LevelObjects.prefab
 // (test data: what a level's engine scene would hold); there is no physics, so the tests make the engine's trigger calls.
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The in-level jobs (B1-B8, B13, B14 of the jobs list), each through the game's own classes as a level joins
+// The in-level jobs, each through the game's own classes as a level joins
 // them. The level's objects come from Resources/LevelObjects.prefab (test data: what a level's engine scene
 // would hold); there is no physics, so the tests make the engine's trigger and collision calls.
 using System.Linq;

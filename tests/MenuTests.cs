@@ -1,4 +1,4 @@
-// The menu jobs (A1-A15 of the jobs list), each through the screens a person clicks.
+// The menu jobs, each through the screens a person clicks.
 using System.Collections;
 using System.Linq;
 using System.Reflection;

@@ -1,4 +1,4 @@
-// Calls made from outside (C1, C2): the platform's callbacks, sent by name to SDKLinkUI as the platform does,
+// Calls made from outside: the platform's callbacks, sent by name to SDKLinkUI as the platform does,
 // and the logs the game hands to the ad SDK.
 using System;
 using System.Collections.Generic;
