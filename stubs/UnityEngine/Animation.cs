@@ -27,7 +27,7 @@ namespace UnityEngine
         Dictionary<string, AnimationState> states;
         float stamp;
 
-        Dictionary<string, AnimationState> S { get { return states ?? (states = new Dictionary<string, AnimationState>()); } }
+        Dictionary<string, AnimationState> States { get { return states ?? (states = new Dictionary<string, AnimationState>()); } }
 
         public AnimationState this[string name]
         {
@@ -35,8 +35,8 @@ namespace UnityEngine
             {
                 if (string.IsNullOrEmpty(name)) return null;
                 AnimationState s;
-                if (!S.TryGetValue(name, out s))
-                    S[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                if (!States.TryGetValue(name, out s))
+                    States[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
                 return s;
             }
         }
@@ -47,7 +47,7 @@ namespace UnityEngine
         {
             float now = Time.time, dt = now - stamp;
             stamp = now;
-            foreach (AnimationState s in S.Values) {
+            foreach (AnimationState s in States.Values) {
                 if (!s.enabled) continue;
                 s.time += dt * s.speed;
                 if (s.wrapMode != WrapMode.Loop && s.time >= s.length) { s.enabled = false; s.time = 0f; }
@@ -56,7 +56,7 @@ namespace UnityEngine
 
         public bool Play()
         {
-            foreach (string n in S.Keys) return Play(n);
+            foreach (string n in States.Keys) return Play(n);
             return false;
         }
 
@@ -65,17 +65,17 @@ namespace UnityEngine
             Advance();
             AnimationState p = this[animation];
             if (p == null) return false;
-            foreach (AnimationState s in S.Values)
+            foreach (AnimationState s in States.Values)
                 if (s != p && s.enabled) { s.enabled = false; s.time = 0f; }
             p.enabled = true;
             return true;
         }
 
-        public void Stop() { foreach (AnimationState s in S.Values) { s.enabled = false; s.time = 0f; } }
+        public void Stop() { foreach (AnimationState s in States.Values) { s.enabled = false; s.time = 0f; } }
         public void Sample() { }
 
-        public bool isPlaying { get { Advance(); foreach (AnimationState s in S.Values) if (s.enabled) return true; return false; } }
-        public bool IsPlaying(string name) { Advance(); AnimationState s; return S.TryGetValue(name, out s) && s.enabled; }
-        public IEnumerator GetEnumerator() { Advance(); return new List<AnimationState>(S.Values).GetEnumerator(); }
+        public bool isPlaying { get { Advance(); foreach (AnimationState s in States.Values) if (s.enabled) return true; return false; } }
+        public bool IsPlaying(string name) { Advance(); AnimationState s; return States.TryGetValue(name, out s) && s.enabled; }
+        public IEnumerator GetEnumerator() { Advance(); return new List<AnimationState>(States.Values).GetEnumerator(); }
     }
 }

@@ -33,8 +33,8 @@ namespace UnityEngine
             return c;
         }
 
-        Dictionary<int, float> P { get { return parameters ?? (parameters = new Dictionary<int, float>()); } }
-        float Get(int id) { float v; return P.TryGetValue(id, out v) ? v : 0f; }
+        Dictionary<int, float> Parameters { get { return parameters ?? (parameters = new Dictionary<int, float>()); } }
+        float Get(int id) { float v; return Parameters.TryGetValue(id, out v) ? v : 0f; }
 
         public float speed { get { return spd; } set { Advance(); spd = value; } }
         public Vector3 rootPosition { get { return transform.position; } }
@@ -61,7 +61,7 @@ namespace UnityEngine
         public void SetBool(int id, bool value)
         {
             if (value && Get(id) == 0f) PlayClip(id.ToString());
-            P[id] = value ? 1f : 0f;
+            Parameters[id] = value ? 1f : 0f;
         }
 
         void FireEvents()
@@ -74,14 +74,14 @@ namespace UnityEngine
             if (due.Count == 0) Engine.Ticked -= FireEvents;
         }
         public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
-        public void SetFloat(int id, float value) { P[id] = value; }
+        public void SetFloat(int id, float value) { Parameters[id] = value; }
         public float GetFloat(int id) { return Get(id); }
-        public void SetInteger(int id, int value) { P[id] = value; }
+        public void SetInteger(int id, int value) { Parameters[id] = value; }
         public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
         public int GetInteger(int id) { return (int)Get(id); }
         public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-        public void SetTrigger(int id) { PlayClip(id.ToString()); P[id] = 1f; }
-        public void ResetTrigger(int id) { P[id] = 0f; }
+        public void SetTrigger(int id) { PlayClip(id.ToString()); Parameters[id] = 1f; }
+        public void ResetTrigger(int id) { Parameters[id] = 0f; }
 
         public void Play(string stateName) { Play(StringToHash(stateName)); }
         public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash); }
