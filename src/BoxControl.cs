@@ -8,8 +8,8 @@ public class BoxControl : MonoBehaviour
 {
     GameObject BoxEff;
     Animator animators;
-    int animsParam;
-    int animsParam1;
+    int openingParam;
+    int closeParam;
     public GameObject GiftParent;
     Vector3 giftPos;
     public GameObject[] GiftsItem;
@@ -168,18 +168,18 @@ public class BoxControl : MonoBehaviour
         targetAward = i;
     }
 
-	public void SetAni(GameObject obj, Animator anim, int temp, int close)
+	public void SetAni(GameObject obj, Animator anim, int opening, int close)
 	{
 		BoxEff = obj;
 		animators = anim;
-		animsParam = temp;
-        animsParam1 = close;
+		openingParam = opening;
+        closeParam = close;
 	}
 
     public void BoxOpenEff()
     {
         NGUITools.PlaySound(boxOpen, GameRecordUtil.EffectVolumn);
-        animators.SetBool(animsParam, false);
+        animators.SetBool(openingParam, false);
         BoxEff.SetActive(true);
     }
 
@@ -223,7 +223,7 @@ public class BoxControl : MonoBehaviour
                 PublicMenuPanel.self.UpdateCurrencyCount();
             }
         }
-        animators.SetBool(animsParam1, true);
+        animators.SetBool(closeParam, true);
         BoxEff.SetActive(false);
         GameObject box_Panel = UIManager.instance.GetPanel("BoxOpenPanel");
         if (box_Panel != null && box_Panel.activeSelf)

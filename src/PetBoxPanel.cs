@@ -11,8 +11,8 @@ public class petBoxPanel : MonoBehaviour {
 	/// Supplied from outside through SetAni; BoxClose needs SetAni to have run first.
 	/// </summary>
 	private Animator animators;
-	private int animsParam;
-	private int animsParam1;
+	private int openingParam;
+	private int closeParam;
 
 	public GameObject GiftParent;
 
@@ -29,12 +29,12 @@ public class petBoxPanel : MonoBehaviour {
 		GiftParent.SetActive(false);
 	}
 
-	public void SetAni(GameObject obj , Animator anim , int temp,int close)
+	public void SetAni(GameObject obj , Animator anim , int opening,int close)
 	{
 		BoxEff = obj;
 		animators = anim;
-		animsParam = temp;
-		animsParam1 = close;
+		openingParam = opening;
+		closeParam = close;
 	}
 
 	public void BoxOpenEff()
@@ -53,7 +53,7 @@ public class petBoxPanel : MonoBehaviour {
 		BoxEff.SetActive(false);
 		GiftParent.SetActive(false);
 		// Sets the bool parameter passed as close in SetAni to play the closing state.
-		animators.SetBool(animsParam1, true);
+		animators.SetBool(closeParam, true);
 		if(UIManager.instance.GetPanel("game_BoxOpen2"))
 		{
 			// Only the panel already in the pool is used; nothing is loaded here.
