@@ -27,14 +27,14 @@ public class PrefabManager : MonoBehaviour {
 	//生成索引列表
 	private void MakeIndex()
 	{
-		Dictionary<int,PrefabInfoData> tem=new Dictionary<int,PrefabInfoData>();
+		Dictionary<int,PrefabInfoData> index=new Dictionary<int,PrefabInfoData>();
 		foreach(PrefabInfoData it in prefabList)
 		{
 			// Dictionary.Add throws on a duplicate prefabID, so running Test twice without
 			// DeleteData breaks indexing.
-			tem.Add(it.prefabID,it);
+			index.Add(it.prefabID,it);
 		}
-		prefabDicList=tem;
+		prefabDicList=index;
 	}
 
 	/// <summary>
