@@ -251,12 +251,12 @@ public class SDKLinkUI : MonoBehaviour
 				break;
 			//武器或角色加级效果
 			case 2:
-				LTItem item2 = ItemManager.Instance.GetItem(id);
-				item2.AddCount(count);
+				LTItem roleItem = ItemManager.Instance.GetItem(id);
+				roleItem.AddCount(count);
 
 				if (count > 0)
 				{
-					alertStr = item2.name + "级别+" + count + "\n";
+					alertStr = roleItem.name + "级别+" + count + "\n";
 				}
 				break;
 			//关卡解锁
